@@ -1,0 +1,9 @@
+namespace WorkspaceAddin
+{
+    /// <summary>
+    /// Declares no members and is not used by Subject or Observer.
+    /// </summary>
+    public abstract class CObserver
+    {
+    }
+}

@@ -1,0 +1,24 @@
+#region Using directives
+
+using System.Xml;   
+
+
+using i_TESTEN_GERAETEN;
+using PADS.ECS;
+using IEC61850.SSD;
+
+using Telerik.WinControls;
+#endregion
+
+namespace WorkspaceAddin._850_SSD_Addon
+{
+    /// <summary>
+    /// Holds a Voltage element; it has no behaviour beyond the base node.
+    /// </summary>
+    public class Voltage:SSDNode
+    {
+        public Voltage(VoltageLevel pParent, XmlElement pElement, int pFactor)
+            : base(pParent, pElement, pFactor)
+        {}
+    }
+}
