@@ -183,9 +183,9 @@ namespace WorkspaceAddin
                     Close();
                     // These writes go through the invoke helper, while startAutomaticConfiguration
                     // reports through the subject and observer instead.
-                    InvokeMethodCaller.InvokeControlMethodCall<RichTextBox>(m_Progress.rtbProgress, "AppendText", new object[] { "Started: " + DateTime.Now + "\nUser: " + Environment.UserName + "\n"});
-                    InvokeMethodCaller.InvokeControlMethodCall<RichTextBox>(m_Progress.rtbProgress, "AppendText", new object[] { DateTime.Now.ToShortTimeString() + ": No changes made.\n"});
-                    InvokeMethodCaller.InvokeControlMethodCall<RichTextBox>(m_Progress.rtbProgress, "AppendText", new object[] { "Finished: " + DateTime.Now });
+                    Invoker.InvokeControlMethodCall<RichTextBox>(m_Progress.rtbProgress, "AppendText", new object[] { "Started: " + DateTime.Now + "\nUser: " + Environment.UserName + "\n"});
+                    Invoker.InvokeControlMethodCall<RichTextBox>(m_Progress.rtbProgress, "AppendText", new object[] { DateTime.Now.ToShortTimeString() + ": No changes made.\n"});
+                    Invoker.InvokeControlMethodCall<RichTextBox>(m_Progress.rtbProgress, "AppendText", new object[] { "Finished: " + DateTime.Now });
                     Logger.getInstance().writeLog();
                 }
                 else if (checkConfiguredDriversConnectionsExist())

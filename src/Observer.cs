@@ -29,9 +29,9 @@ namespace WorkspaceAddin
             // Reads the subject's state at notify time, so the state must be set before Notify is
             // called.
             this._observerState = this._subject.SubjectState;
-            // Goes through InvokeMethodCaller so the append can run when the notification comes
+            // Goes through Invoker so the append can run when the notification comes
             // from a thread other than the UI thread.
-            InvokeMethodCaller.InvokeControlMethodCall<RichTextBox>(txtBox, "AppendText", (this._observerState + "\n"));
+            Invoker.InvokeControlMethodCall<RichTextBox>(txtBox, "AppendText", (this._observerState + "\n"));
         }
 
         // Gets or sets Subject

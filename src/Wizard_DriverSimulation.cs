@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using zenOn;
 using System.Xml;
-using System.AddIn;
 using System.Xml.Serialization;
 
 

@@ -6,9 +6,6 @@ using System.Linq;
 using System.Xml;
 using System.Windows.Forms;
 
-using i_TESTEN_GERAETEN;
-using PADS.ECS;
-using IEC61850.SSD;
 #endregion
 
 namespace WorkspaceAddin._850_SSD_Addon

@@ -4,11 +4,7 @@ using System;
 using System.Xml;   
 
 
-using i_TESTEN_GERAETEN;
-using PADS.ECS;
-using IEC61850.SSD;
 
-using Telerik.WinControls;
 #endregion
 
 namespace WorkspaceAddin._850_SSD_Addon

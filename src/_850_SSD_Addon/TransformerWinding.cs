@@ -7,9 +7,6 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using i_TESTEN_GERAETEN;
-using PADS.ECS;
-using IEC61850.SSD;
 #endregion
 
 namespace WorkspaceAddin._850_SSD_Addon

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 
-using PADS.ECS;
-using IEC61850.SSD;
 #endregion
 
 namespace WorkspaceAddin._850_SSD_Addon

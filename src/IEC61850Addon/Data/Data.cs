@@ -6,7 +6,6 @@ using System;
 using System.Linq;
 using zenOn;
 using System.Diagnostics;
-using Telerik.WinControls.UI;
 using WorkspaceAddin.IEC61850Addon.Model;
 
 namespace WorkspaceAddin.IEC61850Addon.Data

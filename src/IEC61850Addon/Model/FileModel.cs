@@ -7,7 +7,6 @@ using System.Xml;
 using WorkspaceAddin.IEC61850Addon.Data;
 using WorkspaceAddin.IEC61850Addon.ViewControl;
 using System.IO;
-using Telerik.WinControls.UI;
 using System.Diagnostics;
 
 namespace WorkspaceAddin.IEC61850Addon.Model

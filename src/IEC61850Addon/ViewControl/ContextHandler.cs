@@ -7,7 +7,6 @@ using WorkspaceAddin.IEC61850Addon.Model;
 namespace WorkspaceAddin.IEC61850Addon.ViewControl
 {
     using WorkspaceAddin.IEC61850Addon.Data;
-    using WorkspaceAddin.IEC61850Addon.Controls.ExtensionMethods;
 
     public class ContextHandler
     {
