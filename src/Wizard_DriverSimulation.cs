@@ -965,7 +965,7 @@ namespace WorkspaceAddin
                 content = File.ReadAllText(straton_project);
 
                 // if program not already in project file, then append
-                int pos = content.IndexOf("SIM_AUTO_ROUTE");
+                int pos = content.IndexOf("SIM_PROGRAM");
                 if (pos == -1)
                 {
                     pos = content.IndexOf("/P");

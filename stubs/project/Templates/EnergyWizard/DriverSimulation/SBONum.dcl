@@ -1,0 +1,11 @@
+/V,I,BOOL(0)[0],0,Select
+/V,I,UDINT(0)[0],0,HiStatus
+/V,I,UDINT(0)[0],0,LoStatus
+/V,I,TIME(0)[0],0,Timeout
+/V,I,BOOL(0)[0],0,Reset
+/V,O,BOOL(0)[0],0,AssignValue
+/V,O,UDINT(0)[0],0,HiStatusOut
+/V,O,UDINT(0)[0],0,LoStatusOut
+/V,L,UDINT(0)[0],0,LastHi
+/V,L,UDINT(0)[0],0,LastLo
+/V,L,TON(0)[0],0,Selection
