@@ -60,8 +60,9 @@ namespace zenOn.Editor
         public EditorApplication(string projectFolder) { folder = projectFolder; }
 
         public string Name { get { return "Editor stand-in"; } }
-        /// <summary>The program file of the host: its folder holds the host's tools.</summary>
-        public string Path { get { return Assembly.GetEntryAssembly()?.Location ?? typeof(EditorApplication).Assembly.Location; } }
+        /// <summary>The program file of the host: its folder holds the host's tools (without an entry program,
+        /// as under a test runner, the folder this stand-in was loaded from, before any shadow copy).</summary>
+        public string Path { get { return Assembly.GetEntryAssembly()?.Location ?? new Uri(typeof(EditorApplication).Assembly.CodeBase).LocalPath; } }
         public string Version { get { return "1.0"; } }
         public int VersionNumber { get { return 100; } }
 
