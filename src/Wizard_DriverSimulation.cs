@@ -654,7 +654,7 @@ namespace WorkspaceAddin
             }
             catch (Exception e)
             {
-                WriteLog(e.InnerException.Message.ToString(), tpDebugPrintStyle.debugPrintDebug3);
+                WriteLog(e.Message, tpDebugPrintStyle.debugPrintDebug3);
             }
         }
 

@@ -92,6 +92,18 @@ public class DriverSimulationTests : IDisposable
     }
 
     [Fact]
+    public void AMissingTemplateIsLoggedAndTheRunGoesOn()
+    {
+        Directory.Delete(Path.Combine(project, "Templates"), true);
+        var wizard = Open();
+        Call(wizard, "btnExecute_Click", null, EventArgs.Empty);
+        var log = Get<ListBox>(wizard, "lstLog").Items.Cast<string>().ToList();
+        Assert.Contains(log, l => l.Contains("Templates"));
+        Assert.True(Unzip().ContainsKey("SIM_PROGRAM.dcl"));
+        Assert.False(Directory.Exists(Path.Combine(Drivers, "SimWizTmp")));
+    }
+
+    [Fact]
     public void ExecuteAtCompileRebuildsThroughTheHostLogOnlyWithTheSettingOn()
     {
         File.WriteAllText(Path.Combine(Drivers, "Simul_7.xml"),
