@@ -621,7 +621,8 @@ namespace WorkspaceAddin
                         ZenonDriver m_ZenonDriver;
                         d_zenonDrivers.TryGetValue(nodeForContextMenu.Parent.Name, out m_ZenonDriver);
                         m_ZenonDriver.d_ServerBlock.Remove(nodeForContextMenu.Name);
-                        tvZenonIEC850Drivers.Nodes.Remove(nodeForContextMenu);
+                        m_ZenonDriver.NumberOfConnections = m_ZenonDriver.d_ServerBlock.Count.ToString();
+                        nodeForContextMenu.Remove();
                     }
                     else
                     {

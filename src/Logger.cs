@@ -13,6 +13,8 @@ using WorkspaceAddin;
 public class Logger
 {
     private static Logger logger;
+    // C:\temp\Energy\Log on Windows; elsewhere (Mono) the temp folder's Energy/Log.
+    private static readonly string logFolder = Path.DirectorySeparatorChar == '\\' ? @"C:\temp\Energy\Log" : Path.Combine(Path.GetTempPath(), "Energy", "Log");
     private Logger() { }
 
     public SortedDictionary<LoggerGroup, ArrayList> dicLogger;
@@ -77,12 +79,12 @@ public class Logger
         // The culture-dependent date text has ':', '.', ' ' and '/' replaced so it can be used in
         // a file name. Other culture separators are not replaced.
         string formatedDate = dt.ToString().Replace(":", "_").Replace(".", "_").Replace(" ", "_").Replace("/", "_");
-        string logFilePath = @"C:\temp\Energy\Log" + @"\" + formatedDate + "Wizard_IEC850_Driver_Configuration_Log.txt";
+        string logFilePath = Path.Combine(logFolder, formatedDate + "Wizard_IEC850_Driver_Configuration_Log.txt");
 
         //check if directory exists
-        bool isExists = System.IO.Directory.Exists(@"C:\temp\Energy\Log\");
+        bool isExists = System.IO.Directory.Exists(logFolder);
         // CreateDirectory builds the whole path, so missing parent folders are created too.
-        if (!isExists) { System.IO.Directory.CreateDirectory(@"C:\temp\Energy\Log\"); }
+        if (!isExists) { System.IO.Directory.CreateDirectory(logFolder); }
 
         StreamWriter logFileTxt = new StreamWriter(logFilePath);
         logFileTxt.WriteLine("Started: " + System.DateTime.Now.ToString());

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using zenOn;
 using System.Windows.Forms;
 using System.IO;
+using SimpleParser;
 
 namespace WorkspaceAddin
 {
