@@ -139,7 +139,7 @@ namespace WorkspaceAddin._850_SSD_Addon
             {
                 var pt = pNode as PowerTransformer;
                 if (pt.PWTDirection == Direction.Down && pt.ThreeWay)
-                    tempElement = screen.InsertSymbol(SymbolType.PTR_3_DOWN.ToString(), "", true);
+                    tempElement = screen.InsertSymbol("PTR_3_DOWN", "", true);
                 else
                     tempElement = screen.InsertSymbol(pNode.Symbol.ToString(), "", true);
             }           
