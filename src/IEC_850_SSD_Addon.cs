@@ -102,11 +102,14 @@ namespace WorkspaceAddin
         }
 
         /// <summary>
-        /// Called by the Workspace. Do not edit.
+        /// Called by the Workspace. A project check that failed has already closed the form.
         /// </summary>
         public void StartWizard()
         {
-            ShowDialog();
+            if (!IsDisposed)
+            {
+                ShowDialog();
+            }
         }
 
         #endregion Wizard Configuration
