@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using WorkspaceAddin._850_SSD_Addon;
 using Xunit;
 using zenOn;
@@ -116,6 +118,22 @@ public class SsdImportRuleTests
 
         helper.VerticalLines.Add(new LineV(50, 20, 60, "B"));
         Assert.Equal(DrawingCostPrediction.TooExpensive, helper.calculateCostVertical(50, 0, 0, 100, 100, "A"));
+    }
+
+    [Fact]
+    public void TheLibraryCheckCountsSomeVariantsAsPartAndDrawsOnlyExactNames()
+    {
+        IProject project = OpenProject(p => p.Element("Symbols").ReplaceNodes(
+            new XElement("Symbol", new XAttribute("Name", "CTR_H")),
+            new XElement("Symbol", new XAttribute("Name", "PTR_3_DOWN")))).ActiveDocument;
+        List<string> missing, available, partly;
+
+        Assert.True(WorkspaceAddin.IECSymbols.ValidateSymbolLib(project, out missing, out available, out partly));
+        Assert.Equal(new[] { "CTR", "PTR" }, partly);
+        Assert.Empty(available);
+        Assert.True(WorkspaceAddin.IECSymbols.isSymbolInLibraryEx("CTR_H", project));
+        Assert.False(WorkspaceAddin.IECSymbols.isSymbolInLibraryEx("CTR", project));
+        Assert.False(WorkspaceAddin.IECSymbols.isSymbolInLibrary(SymbolType.PTR, project));
     }
 
     private static int[] Position(ConductingEquipment equipment, string node)
