@@ -171,7 +171,10 @@ namespace zenOn.Editor
 
         public IDriver CreateDriverEx(string identification, string name, bool start)
         {
-            var x = new XElement("Driver", new XAttribute("Name", name), new XAttribute("Identification", identification));
+            // Every driver gets a DriverId of its own, as in the host.
+            int id = All.Select(e => (int?)e.Attribute("DriverId") ?? 0).DefaultIfEmpty().Max() + 1;
+            var x = new XElement("Driver", new XAttribute("Name", name), new XAttribute("Identification", identification),
+                new XAttribute("DriverId", id));
             X.Add(x);
             return new Driver(x, Project);
         }
