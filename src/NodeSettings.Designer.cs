@@ -519,7 +519,6 @@ namespace WorkspaceAddin
             // btnOkNewCon
             // 
             this.btnOkNewCon.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnOkNewCon.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOkNewCon.Location = new System.Drawing.Point(367, 12);
             this.btnOkNewCon.Name = "btnOkNewCon";
             this.btnOkNewCon.Size = new System.Drawing.Size(75, 23);

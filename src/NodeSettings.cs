@@ -384,7 +384,7 @@ namespace WorkspaceAddin
 
                     // Closing happens only on the success path. A validation failure keeps the
                     // dialog open, with error icons on the failing fields.
-                    this.Close();
+                    this.DialogResult = DialogResult.OK;
                 }
             }
             catch (Exception ex)

@@ -31,6 +31,10 @@ static class Host
         }
         Application.EnableVisualStyles();
         Workspace workspace = Workspace.Open(args[1]);
+        // As the host's installation does, the registry names the host's data folder, where its
+        // templates lie; here it is the project folder.
+        Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\COPA-DATA\DataDir")
+            .SetValue("ProgramData_" + workspace.Application.VersionNumber, workspace.ActiveDocument.Path);
         Console.WriteLine("Starting " + wizard.GetMethod("GetWizardName").Invoke(null, null));
         object instance = Activator.CreateInstance(wizard, (IZenWorkspace)workspace);
         bool execute = args.Length > 2 && args[2] == "execute";

@@ -65,6 +65,8 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             // Base handler runs first so subscribers to ItemClicked see the click before the
             // action executes.
             base.OnItemClicked(e);
+            // Closed before the action: Mono would leave it open over a dialog the action shows.
+            Close();
             // gets the tag out of the clicked item
             ContextHandler handler = new ContextHandler(TreeView);
             // A background click has no model item, so an empty ModelBase is passed in its place.

@@ -119,7 +119,8 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             this.DragDrop += new DragEventHandler(TreeViewDrag_DragDrop);
             this.NodeMouseClick += new TreeNodeMouseClickEventHandler(TreeViewDrag_NodeMouseClick);
             this.KeyDown += new KeyEventHandler(TreeViewDrag_KeyDown);
-            this.MouseDown += new MouseEventHandler(TreeViewDrag_MouseDown);
+            // On button up, after NodeMouseClick has shown a node's menu: Mono raises MouseDown first.
+            this.MouseUp += new MouseEventHandler(TreeViewDrag_MouseDown);
             this.AfterLabelEdit += new NodeLabelEditEventHandler(TreeViewDrag_AfterLabelEdit);
             this.Validating += new System.ComponentModel.CancelEventHandler(TreeViewDrag_Validating);
             

@@ -177,6 +177,38 @@ namespace WorkspaceAddin.IEC61850Addon.Model
         public string bType { get; set; }
     }
 
+    public class DO
+    {
+        public DO(XmlElement element)
+        {
+            name = DataTypes.HasGetAttribute("name", element);
+            type = DataTypes.HasGetAttribute("type", element);
+        }
+
+        public string name { get; set; }
+
+        public string type { get; set; }
+    }
+
+    public class DA
+    {
+        public DA(XmlElement element)
+        {
+            name = DataTypes.HasGetAttribute("name", element);
+            fc = DataTypes.HasGetAttribute("fc", element);
+            type = DataTypes.HasGetAttribute("type", element);
+            bType = DataTypes.HasGetAttribute("bType", element);
+        }
+
+        public string name { get; set; }
+
+        public string fc { get; set; }
+
+        public string type { get; set; }
+
+        public string bType { get; set; }
+    }
+
     public class LNodeType
     {
         public string id;

@@ -139,7 +139,7 @@ namespace WorkspaceAddin.IEC61850Addon.ViewControl
 
         public void Create_Variables(WorkspaceAddin.IEC61850Addon.Model.ModelBase item)
         {
-            WorkspaceAddin.IEC61850Addon.Model.MetaVariables vars = item.GetVariables();
+            List<WorkspaceAddin.IEC61850Addon.Model.RepVariable> vars = item.GetVariables();
             VariableSelection selection = new VariableSelection(vars);
             selection.ShowDialog();
         }
