@@ -79,6 +79,9 @@ namespace WorkspaceAddin
         private void disableHost()
         {
             tbHostName.Enabled = false;
+            // Mono validates disabled boxes too when the dialog closes; their handlers expect the
+            // item they edit.
+            tbHostName.CausesValidation = false;
             tbIedName.Enabled = false;
         }
 
@@ -98,6 +101,7 @@ namespace WorkspaceAddin
         private void disableConnection()
         {
             tbNetAdr.Enabled = false;
+            tbNetAdr.CausesValidation = false;
             tbName.Enabled = false;
             tbIpAdr.Enabled = false;
         }

@@ -106,9 +106,9 @@ namespace WorkspaceAddin.IEC61850Addon.ViewControl
             {
                 TreeView.InvokeEdit(item);
             }
-            else
+            else if (EditItem(item))
             {
-                EditItem(item);
+                Data.Instance.RaiseDataChangedEvent(item, ChangeType.Edited);
             }
         }
 
