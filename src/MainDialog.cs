@@ -96,19 +96,18 @@ namespace WorkspaceAddin
         private void btnLoad_Click(object sender, EventArgs e)
         {
             var ofd = new OpenFileDialog { Filter = Globals.FILEDIALOG_FILTER };
-            if (ofd.ShowDialog() != DialogResult.OK)
-                return;
-            var settings = new AddonProperties();
-            settings.SelectedFile = ofd.FileName;
-            settings.Save();
-            LoadFile();
+            if (ofd.ShowDialog() == DialogResult.OK)
+                LoadFile(ofd.FileName);
         }
 
         /// <summary>
-        /// Reads the file kept in the settings into the file tree.
+        /// Keeps the file in the settings, where the data reads it from, and shows it in the file tree.
         /// </summary>
-        public void LoadFile()
+        public void LoadFile(string fileName)
         {
+            var settings = new AddonProperties();
+            settings.SelectedFile = fileName;
+            settings.Save();
             Data.Instance.LoadXmlFile();
             if (Data.Instance.ScdData != null)
                 tvFile.FillScd();
