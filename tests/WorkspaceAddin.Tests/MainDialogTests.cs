@@ -230,6 +230,19 @@ public class MainDialogTests : IDisposable
     }
 
     [Fact]
+    public void ANewDriverIsNamedOnlyWithANameNotInUse()
+    {
+        new ContextHandler(dialog.tvConfig).InvokeMethod("New_Driver", new ModelBase());
+        var node = dialog.tvConfig.Nodes[1];
+        var refused = new NodeLabelEditEventArgs(node, "IEC850");
+
+        Raise(dialog.tvConfig, "OnAfterLabelEdit", refused);
+        Assert.Equal(new object[] { true, "Edit", null }, new object[] { refused.CancelEdit, node.Text, data.ConfigData[1].identification });
+        Raise(dialog.tvConfig, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Bay3"));
+        Assert.Equal("Bay3", data.ConfigData[1].identification);
+    }
+
+    [Fact]
     public void ConnectionSettingsRefuseABadIpAddressOrANetAddressInUse()
     {
         var driver = new Driver { identification = "Bay2" };

@@ -257,7 +257,8 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                     System.Diagnostics.Debug.Print("Edit or Empty");
                     // Resets the text to the placeholder that the check above treats as invalid.
                     e.Node.Text = "Edit";
-                    
+                    // Cancelled, or the refused label would be taken and Mono drop the new edit.
+                    e.CancelEdit = true;
                     e.Node.BeginEdit();
                 }
                 else
@@ -283,7 +284,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 {
 
                     System.Diagnostics.Debug.Print("Edit or Empty");
-
+                    e.CancelEdit = true;
                     e.Node.BeginEdit();
                 }
                 else
