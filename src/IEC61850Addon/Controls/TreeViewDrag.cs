@@ -119,7 +119,8 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             this.DragDrop += new DragEventHandler(TreeViewDrag_DragDrop);
             this.NodeMouseClick += new TreeNodeMouseClickEventHandler(TreeViewDrag_NodeMouseClick);
             this.KeyDown += new KeyEventHandler(TreeViewDrag_KeyDown);
-            this.MouseDown += new MouseEventHandler(TreeViewDrag_MouseDown);
+            // On button up, after NodeMouseClick has shown a node's menu: Mono raises MouseDown first.
+            this.MouseUp += new MouseEventHandler(TreeViewDrag_MouseDown);
             this.AfterLabelEdit += new NodeLabelEditEventHandler(TreeViewDrag_AfterLabelEdit);
             this.Validating += new System.ComponentModel.CancelEventHandler(TreeViewDrag_Validating);
             
@@ -256,7 +257,8 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                     System.Diagnostics.Debug.Print("Edit or Empty");
                     // Resets the text to the placeholder that the check above treats as invalid.
                     e.Node.Text = "Edit";
-                    
+                    // Cancelled, or the refused label would be taken and Mono drop the new edit.
+                    e.CancelEdit = true;
                     e.Node.BeginEdit();
                 }
                 else
@@ -282,7 +284,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 {
 
                     System.Diagnostics.Debug.Print("Edit or Empty");
-
+                    e.CancelEdit = true;
                     e.Node.BeginEdit();
                 }
                 else
