@@ -40,6 +40,8 @@ public class MainDialogTests : IDisposable
             Directory.CreateDirectory(Path.GetDirectoryName(target));
             File.Copy(file, target);
         }
+        // The dialog starts on an IEC850 driver without a driver file.
+        File.Delete(Path.Combine(folder, "FILES", "zenon", "system", "IEC850_IEC850.txt"));
         Open();
     }
 
@@ -87,7 +89,7 @@ public class MainDialogTests : IDisposable
         Assert.True(dialog.IsDisposed);
         Assert.False(File.Exists(oldFile));
         var drivers = workspace.ActiveDocument.Drivers();
-        Assert.Equal(new[] { "Intern", "IEC850", "Bay2" }, Enumerable.Range(0, drivers.Count).Select(i => drivers.Item(i).Identification));
+        Assert.Equal(new[] { "IEC870 Station 1", "Intern", "IEC850", "Bay2" }, Enumerable.Range(0, drivers.Count).Select(i => drivers.Item(i).Identification));
         workspace.Close();
         Open();
         Assert.Equal(new[] { "IEC850", "Bay2" }, dialog.tvConfig.Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -133,6 +135,7 @@ public class MainDialogTests : IDisposable
     {
         dialog.LoadFile(Scd);
         var handler = new ContextHandler(dialog.tvConfig);
+        int before = workspace.ActiveDocument.Variables().Count;
         var driver = data.ConfigData[0];
         handler.InvokeMethod("Create_all_Connections", driver);
         var ied1 = driver.Connections()[0];
@@ -154,7 +157,7 @@ public class MainDialogTests : IDisposable
         Assert.Equal(new object[] { "IEC 61850 Quality", quality.Name, quality.Name },
             new[] { quality.get_DynProperties("Matrix"), quality.get_DynProperties("SymbAddr"), quality.Tagname });
         Assert.Null(variables.Item("IED1!IED1LD0/MMXU1/TotW/mag.f[MX]").get_DynProperties("Matrix"));
-        Assert.Equal(5, variables.Count);
+        Assert.Equal(before + 5, variables.Count);
     }
 
     [Fact]

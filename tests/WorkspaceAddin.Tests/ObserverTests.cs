@@ -2,6 +2,9 @@ using System.Windows.Forms;
 using WorkspaceAddin;
 using Xunit;
 
+// The wizards' forms and their user settings file are shared by the whole process.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class ObserverTests
 {
     [Fact]
