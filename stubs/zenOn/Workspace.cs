@@ -127,8 +127,8 @@ namespace zenOn.Editor
         public string get_ModulePath(tpModulePaths module)
         {
             string path = module == tpModulePaths.FPT_LANGUAGE
-                ? System.IO.Path.Combine(folder, "FILES", "zenon", "system", "language")
-                : System.IO.Path.Combine(folder, "FILES", "zenon", "system");
+                ? System.IO.Path.Combine(folder, "FILES", "language")
+                : System.IO.Path.Combine(folder, "FILES", "drivers");
             Directory.CreateDirectory(path);
             return path;
         }

@@ -41,7 +41,7 @@ public class DriverConfigurationTests : IDisposable
         Directory.Delete(folder, true);
     }
 
-    private string SystemFolder { get { return Path.Combine(folder, "FILES", "zenon", "system"); } }
+    private string SystemFolder { get { return Path.Combine(folder, "FILES", "drivers"); } }
 
     private static string Data(string name, [CallerFilePath] string source = "")
     {

@@ -41,7 +41,7 @@ public class MainDialogTests : IDisposable
             File.Copy(file, target);
         }
         // The dialog starts on an IEC850 driver without a driver file.
-        File.Delete(Path.Combine(folder, "FILES", "zenon", "system", "IEC850_IEC850.txt"));
+        File.Delete(Path.Combine(folder, "FILES", "drivers", "IEC850_IEC850.txt"));
         Open();
     }
 
