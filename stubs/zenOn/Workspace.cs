@@ -353,8 +353,6 @@ namespace zenOn.Editor
         /// <summary>The library's symbols, named with a leading dot.</summary>
         public object SymbolList { get { return All.Select(e => "." + (string)e.Attribute("Name")).ToArray(); } }
 
-        internal new XElement Find(string name) { return base.Find(name); }
-
         /// <summary>Imports the symbols of a symbol file; one with a name in use replaces it.</summary>
         public bool Import(string folder, string fileName)
         {
