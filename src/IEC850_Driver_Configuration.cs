@@ -510,9 +510,8 @@ namespace WorkspaceAddin
         }
 
         /// <summary>
-        /// Dragging a driver-tree node over the form background removes it from the dictionary.
-        /// This already happens during DragOver, before any drop, and can repeat on each DragOver
-        /// event.
+        /// Dragging a driver-tree node over the form background allows a move; the node leaves
+        /// the dictionary and the tree when it is dropped there.
         /// </summary>
         private void IEC850_Driver_Configuration_DragOver(object sender, DragEventArgs e)
         {
@@ -525,15 +524,6 @@ namespace WorkspaceAddin
                 if (sourceNode != null && sourceNode.TreeView == tvZenonIEC850Drivers && sourceNode.ForeColor != Color.Gray)
                 {
                     e.Effect = DragDropEffects.Move;
-                    switch (sourceNode.Tag.ToString())
-                    {
-                        case "zenonDriver":
-                            addOrRemoveDriverToDictionary(sourceNode.Text, false);
-                            break;
-                        case "zenonConnection":
-                            addOrRemoveConnectionToDictionary(sourceNode, sourceNode.Parent.Text, sourceNode.Name, false, true);
-                            break;
-                    }
                 }
             }
             catch (Exception ex)
@@ -549,6 +539,15 @@ namespace WorkspaceAddin
                 TreeNode sourceNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
                 if (sourceNode != null && sourceNode.TreeView == tvZenonIEC850Drivers && sourceNode.ForeColor != Color.Gray)
                 {
+                    switch (sourceNode.Tag.ToString())
+                    {
+                        case "zenonDriver":
+                            addOrRemoveDriverToDictionary(sourceNode.Text, false);
+                            break;
+                        case "zenonConnection":
+                            addOrRemoveConnectionToDictionary(sourceNode, sourceNode.Parent.Text, sourceNode.Name, false, true);
+                            break;
+                    }
                     sourceNode.Remove();
                     e.Effect = DragDropEffects.Move;
                 }

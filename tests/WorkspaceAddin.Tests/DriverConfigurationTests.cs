@@ -85,11 +85,14 @@ public class DriverConfigurationTests : IDisposable
         Call(source.TreeView == wizard.tvDataFile ? "dragDropBetweenTrees" : "dragDropInTree", source, target);
     }
 
-    private void DragOut(TreeNode node)
+    private void DragOut(TreeNode node, bool drop = true)
     {
         var e = new DragEventArgs(new DataObject(node), 0, 0, 0, DragDropEffects.Move, DragDropEffects.None);
         Call("IEC850_Driver_Configuration_DragOver", wizard, e);
-        Call("IEC850_Driver_Configuration_DragDrop", wizard, e);
+        if (drop)
+        {
+            Call("IEC850_Driver_Configuration_DragDrop", wizard, e);
+        }
     }
 
     private void ClickMenu(string menu, TreeNode node, string item)
@@ -149,6 +152,26 @@ public class DriverConfigurationTests : IDisposable
         Assert.Equal(new[] { "1_192.168.1.10_Feeder1", "3_192.168.1.11_Feeder2" }, Texts(bay2.Nodes));
         Assert.Equal("2", Drivers["Bay2"].NumberOfConnections);
         Assert.Single(DriverNode("IEC850").Nodes);
+    }
+
+    [Fact]
+    public void OnlyADropOnTheFormTakesANewDriverOrConnectionOutOfWhatOkWrites()
+    {
+        TreeNode bay2 = NewDriver("Bay2");
+        DragOut(bay2, false);
+        Assert.True(Drivers.ContainsKey("Bay2"));
+        DragOut(bay2);
+        Assert.False(Drivers.ContainsKey("Bay2"));
+
+        Drop(FileNode("192.168.1.11_Feeder2"), DriverNode("IEC850"));
+        Drop(FileNode("[No IP]_Meter3"), DriverNode("IEC850"));
+        DragOut(DriverNode("IEC850").Nodes[1], false);
+        DragOut(DriverNode("IEC850").Nodes[2]);
+        Call("btnOk_Click", null, EventArgs.Empty);
+
+        string[] lines = File.ReadAllLines(Path.Combine(SystemFolder, "IEC850_IEC850.txt"));
+        Assert.Equal(new[] { "2", "Feeder2" }, new[] { lines[0], lines[48] });
+        Assert.Equal(1 + 2 * 44, lines.Length);
     }
 
     [Fact]
