@@ -161,6 +161,30 @@ public class MainDialogTests : IDisposable
     }
 
     [Fact]
+    public void VariablesOfADriverMadeInTheDialogCreateThatDriverInTheProjectOnce()
+    {
+        dialog.LoadFile(Scd);
+        var handler = new ContextHandler(dialog.tvConfig);
+        var driver = new Driver { identification = "SUB2" };
+        data.ConfigData.Add(driver);
+        handler.InvokeMethod("Create_all_Connections", driver);
+        var ied1 = driver.Connections()[0];
+        data.InsertItems(new List<ModelBase> { data.ScdData.Connections()[0].GetReports()[0] }, ied1.GetHostList()[0]);
+
+        handler.InvokeMethod("Create_All_Variables", ied1);
+        handler.InvokeMethod("Create_RemaSupervision", ied1);
+        dialog.btnOk_Click(null, null);
+
+        var variables = workspace.ActiveDocument.Variables();
+        var state = variables.Item("IED1!ConnectionState");
+        Assert.Equal(new object[] { "SUB2", 1, "IEC 61850 Connection State" }, new[] { state.get_DynProperties("Driver"), state.NetAddr, state.get_DynProperties("Matrix") });
+        var position = variables.Item("IED1!IED1LD0/XCBR1/Pos/stVal[ST]");
+        Assert.Equal(new object[] { "SUB2", 1 }, new[] { position.get_DynProperties("Driver"), position.NetAddr });
+        var drivers = workspace.ActiveDocument.Drivers();
+        Assert.Single(Enumerable.Range(0, drivers.Count), i => drivers.Item(i).Identification == "SUB2");
+    }
+
+    [Fact]
     public void ADriverFileIsReadIntoServerClientReportAndDataSetBlocksAndWrittenBackUnchanged()
     {
         var file = Repo("tests/WorkspaceAddin.Tests/Data/MainDialog_IEC850.txt");

@@ -96,8 +96,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
         #region Rema
 
         /// <summary>
-        /// Linear search by Identification; returns null when no driver matches, which CreateVar
-        /// then receives unchanged.
+        /// Linear search by Identification; returns null when no driver matches.
         /// </summary>
         public IDriver GetDriver(string name)
         {
@@ -260,7 +259,9 @@ namespace WorkspaceAddin.IEC61850Addon.Data
             try
             {
                 // Failures, including a non-numeric NetAddress or an unknown data type, are only
-                // logged; the callers then read the variable by name regardless.
+                // logged; the callers then read the variable by name regardless. A driver made in
+                // the dialog is created in the project first.
+                CheckOrCreateDriver(variable.Driver);
                 IVariable zenonvar = Project.Variables().CreateVar(variable.VariableName, GetDriver(variable.Driver), variable.DataObjectType, Project.VarTypes().Item(variable.DataType));
                 if (zenonvar != null)
                 {
