@@ -180,7 +180,7 @@ namespace WorkspaceAddin
             cbConfigRef.Checked = report.opField.configRef;
             cbDataRef.Checked = report.opField.dataRef;
             cbDataSet.Checked = report.opField.dataSet;
-            cbEntryId.Checked = report.opField.entryId;
+            cbEntryId.Checked = report.opField.entryID;
             cbReasonCode.Checked = report.opField.reasonCode;
             cbSeqNum.Checked = report.opField.seqNum;
             cbTimeStamp.Checked = report.opField.timeStamp;
@@ -240,7 +240,7 @@ namespace WorkspaceAddin
             report.opField.bufOvfl = cbBufOvfl.Checked;
             report.opField.configRef = cbConfigRef.Checked;
             report.opField.dataRef = cbDataRef.Checked;
-            report.opField.entryId = cbEntryId.Checked;
+            report.opField.entryID = cbEntryId.Checked;
             report.opField.reasonCode = cbReasonCode.Checked;
             report.opField.seqNum = cbSeqNum.Checked;
             report.opField.timeStamp = cbTimeStamp.Checked;

@@ -107,6 +107,7 @@ public class MainDialogTests : IDisposable
         Assert.Equal(new[] { "IED1LD0/LLN0/urcb01[RP]_ds1", "IED1LD0/LLN0/urcb02[RP]_ds1" }, ied1.Cast<TreeNode>().Select(n => n.Text));
         Assert.Equal("HMI2", ied1[1].Nodes[0].Text);
         Assert.Equal("IED2LD0/LLN0/brcb[BR]_ds2", dialog.tvFile.Nodes[1].Nodes[0].Text);
+        Assert.True(data.ScdData.Connections()[1].GetReports()[0].opField.entryID);
         Assert.Contains("Found 3 Reports", dialog.lbMessages.Items.Cast<string>());
         var connection = data.ScdData.Connections()[0];
         Assert.Equal(new[] { "33", "0", "1", "3", "9999", "33" }, new[] { connection.CalledAeQualifier, connection.CalledApTitel0,

@@ -101,12 +101,12 @@ namespace WorkspaceAddin.IEC61850Addon.Model
 
    /// <summary>
    /// The bit order of the optional-field value is the declaration order of these properties:
-   /// entryId is bit 0, configRef is bit 15.
+   /// entryID is bit 0, configRef is bit 15.
    /// </summary>
    public class OptionalField
    {
       [DefaultValue( false)]
-      public bool entryId { get; set; }
+      public bool entryID { get; set; }
       [DefaultValue(false)]
       public bool bufOvfl { get; set; }
       [DefaultValue(false)]
@@ -139,7 +139,7 @@ namespace WorkspaceAddin.IEC61850Addon.Model
       public bool configRef { get; set; }
 
       /// <summary>
-      /// Example: 10 gives "1010", reversed to "0101", so entryId false, bufOvfl true, dataRef
+      /// Example: 10 gives "1010", reversed to "0101", so entryID false, bufOvfl true, dataRef
       /// false, dataSet true. Properties for higher bits keep their C# default of false, not their
       /// DefaultValue.
       /// </summary>
