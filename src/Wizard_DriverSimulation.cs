@@ -514,6 +514,12 @@ namespace WorkspaceAddin
                 }
                 WriteLog("----------------------------------------------------------------", tpDebugPrintStyle.debugPrintDebug3);
             }
+
+            // show the filters of the selected project again
+            if (lstProject.SelectedIndex != -1)
+            {
+                LoadFilter(((ListItemProject)lstProject.SelectedItem).FilterName);
+            }
             WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
             WriteLog("--- FINISHED ---", tpDebugPrintStyle.debugPrintDebug3);
             bFilterModified = false;
@@ -539,8 +545,10 @@ namespace WorkspaceAddin
                 psi.WindowStyle = ProcessWindowStyle.Hidden;
                 psi.Arguments = "UPDEXT \"" + TmpPath + "\"";
                 psi.FileName = sK5B_EXE;
-                Process p = Process.Start(psi);
-                p.WaitForExit();
+                using (Process p = Process.Start(psi))
+                {
+                    p.WaitForExit();
+                }
                 WriteLog(String.Format("duration: {0:0.000}s", (DateTime.Now - dStart).TotalSeconds), tpDebugPrintStyle.debugPrintDebug3);
                 WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
 
@@ -581,8 +589,10 @@ namespace WorkspaceAddin
                 psi2.Arguments = "BUILD \"" + TmpPath + "\"";
                 psi2.WindowStyle = ProcessWindowStyle.Hidden;
                 psi2.FileName = sK5B_EXE;
-                Process p2 = Process.Start(psi2);
-                p2.WaitForExit();
+                using (Process p2 = Process.Start(psi2))
+                {
+                    p2.WaitForExit();
+                }
                 WriteLog(String.Format("duration: {0:0.000}s", (DateTime.Now - dStart).TotalSeconds), tpDebugPrintStyle.debugPrintDebug3);
                 WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
 

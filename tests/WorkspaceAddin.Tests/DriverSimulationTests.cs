@@ -121,6 +121,21 @@ public class DriverSimulationTests : IDisposable
     }
 
     [Fact]
+    public void PatternsAddedAfterARebuildOfSeveralDriversGoToTheSelectedProjectOnly()
+    {
+        File.Copy(Path.Combine(Drivers, "Simul_7.zip"), Path.Combine(Drivers, "Simul_8.zip"));
+        string xml = Path.Combine(project, "project.xml");
+        File.WriteAllText(xml, File.ReadAllText(xml).Replace("</Drivers>", "<Driver Identification=\"Station 2\" DriverId=\"8\" /></Drivers>"));
+        var wizard = Open();
+        var items = Get<ListBox>(wizard, "lstProject").Items.Cast<ListItemProject>().ToList();
+        File.WriteAllText(items[1].FilterName,
+            "<ArrayOfCFilter><cFilter><Command>*_CMD</Command><Response>*_POS</Response></cFilter></ArrayOfCFilter>");
+        Call(wizard, "btnExecute_Click", null, EventArgs.Empty);
+        AddPattern(wizard, "T1_CMD", "T1_POS");
+        Assert.Equal(new[] { "T1_CMD -> T1_POS" }, Get<ListBox>(Open(), "lstFilter").Items.Cast<object>().Select(i => i.ToString()));
+    }
+
+    [Fact]
     public void PatternMatchingAndResponseNaming()
     {
         var wizard = new Wizard_DriverSimulation(Workspace.Open(project));
