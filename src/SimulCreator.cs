@@ -31,7 +31,7 @@ namespace WorkspaceAddin
 
         /// <summary>
         /// Adds a global variable plus its IEC 61850 server mapping to appli.k5p. The name is built
-        /// as parent+grandparent name, "_", FullName without "/", "_Pos_", extension, e.g. Q1 in
+        /// as parent+grandparent name, "_", FullName (both without "/"), "_Pos_", extension, e.g. Q1 in
         /// bay B1 of level V1 gives "B1V1_..._Pos_stVal".
         /// </summary>
         private void createIECVariables(SSDNode pNode,string pProgramName, string pExtension, string pVartype, string pFunctionalConstraint, out string pVarName)
@@ -41,7 +41,7 @@ namespace WorkspaceAddin
             string devicename = pNode.parent.Name +  pNode.parent.parent.Name;
             string seperator = "_";
             string lnName = pNode.Name + pNode.Symbol.ToString();
-            pVarName = devicename + seperator + pNode.FullName.Replace("/", String.Empty) + seperator + sType + seperator + pExtension;
+            pVarName = devicename.Replace("/", String.Empty) + seperator + pNode.FullName.Replace("/", String.Empty) + seperator + sType + seperator + pExtension;
 
             //Logic
             string variableLine = "/V,G," + pVartype + "(0)[0],0," + pVarName;
@@ -87,9 +87,8 @@ namespace WorkspaceAddin
                     File.Create(appnliPath).Close();
                 }
                 List<string> fileLines = new List<string>(File.ReadAllLines(appnliPath));
-                // Any line that contains the name counts as a duplicate, so a name that is part of
-                // an existing one is not added.
-                if(fileLines.FindIndex(line => line.Contains(pVarName)) == -1)
+                // A line that declares the same name counts as a duplicate.
+                if(fileLines.FindIndex(line => line.EndsWith("," + pVarName)) == -1)
                 {
                     fileLines.Add(variableLine);
                 }
@@ -130,7 +129,7 @@ namespace WorkspaceAddin
             // are harmless.
             if (activeDocument.Variables().Item(pVarName) == null)
             {
-                activeDocument.Variables().CreateVar(pVarName, InternalDriver(activeDocument), zenOn.tpKanaltypes.tpKanaltypesKanalMerker, activeDocument.VarTypes().Item("UDINT"));
+                activeDocument.Variables().CreateVar(pVarName, InternalDriver(activeDocument), zenOn.tpKanaltypes.tpKanaltypesKanalMerker, activeDocument.VarTypes().Item(pVarType));
             }
         }
 
@@ -147,27 +146,30 @@ namespace WorkspaceAddin
         public bool ModifySimulProgram(SSDNode pNode, out string pRetMessage)
         {
             // declare instance
-            string instanceName = "UDFB" + pNode.FullName;
+            string instanceName = "UDFB" + pNode.FullName.Replace("/", String.Empty);
 
             //Instance called 
             string body1 =  @"//Instance for Simvar " + pNode.FullName;
 
             string CO_var, MK_var;
 
-            string ControlPosVar = "local_" + pNode.FullName;
+            string ControlPosVar = "local_" + pNode.FullName.Replace("/", String.Empty);
 
             // The CO and ST variables must exist first, because their generated names are used in
             // the code lines below.
             createIECVariables(pNode, SimulProg, ctVal, UDINT, "CO", out CO_var);
             createIECVariables(pNode, SimulProg, stVal, "BOOL", "ST" ,out MK_var);
 
-            createLogicVariable(instanceName, "fbControlSBO", SimulProg, false);
-            createLogicVariable(ControlPosVar, "INT", SimulProg, false);
+            if (!createLogicVariable(instanceName, "fbControlSBO", SimulProg, false) || !createLogicVariable(ControlPosVar, "INT", SimulProg, false))
+            {
+                pRetMessage = "Adding variable failed";
+                return false;
+            }
 
             string[] lines = new string[] {
             body1,
             @"tempCtlVal := any_to_udint(" + CO_var + ");",
-            instanceName + "( MW1_Q8CSWI1_Pos_Control,_AddCause, (" + MK_var + " = tempCtlVal));",
+            instanceName + "( " + CO_var + ",_AddCause, (" + MK_var + " = tempCtlVal));",
             ControlPosVar + ":=" + instanceName + @".ControlVar_Out;",
             "if " + instanceName + @".ExecuteOnHW then",
             MK_var + @":= tempCtlVal;",

@@ -5,9 +5,12 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using System.Xml;
 using System.Xml.Linq;
 using WorkspaceAddin;
+using WorkspaceAddin._850_SSD_Addon;
 using Xunit;
+using zenOn;
 using zenOn.Editor;
 
 /// <summary>Jobs C1-C4 of the Driver Simulation wizard on a copy of Data/DriverSimulation
@@ -133,6 +136,37 @@ public class DriverSimulationTests : IDisposable
         Call(wizard, "btnExecute_Click", null, EventArgs.Empty);
         AddPattern(wizard, "T1_CMD", "T1_POS");
         Assert.Equal(new[] { "T1_CMD -> T1_POS" }, Get<ListBox>(Open(), "lstFilter").Items.Cast<object>().Select(i => i.ToString()));
+    }
+
+    [Fact]
+    public void SimulationCodeOfANodeUsesItsOwnVariablesWithValidNamesAndTypes()
+    {
+        string xml = Path.Combine(project, "project.xml");
+        File.WriteAllText(xml, File.ReadAllText(xml).Replace("</Drivers>",
+            "<Driver Name=\"STRATON\" Identification=\"Logic\" /></Drivers><VarTypes><VarType Name=\"UDINT\" /><VarType Name=\"BOOL\" /></VarTypes>"));
+        IProject document = Workspace.Open(project).ActiveDocument;
+        string logic = Path.Combine(project, "straton", "iec850Server");
+        Directory.CreateDirectory(logic);
+        File.WriteAllText(Path.Combine(logic, "RefSimVars.src"), "");
+        var doc = new XmlDocument();
+        Func<SSDNode, string, SSDNode> node = (parent, name) =>
+        {
+            XmlElement e = doc.CreateElement("Bay");
+            e.SetAttribute("name", name);
+            return new SSDNode(parent, e, 20);
+        };
+        SSDNode bay = node(node(node(null, "S1"), "V1"), "B/1");
+        var creator = new SimulCreator(document);
+        string message;
+        Assert.True(creator.ModifySimulProgram(node(bay, "Q10"), out message));
+        Assert.True(creator.ModifySimulProgram(node(bay, "Q1"), out message));
+        creator.CreateVariable(bay, "BOOL", "B1V1_S1_V1_B1_Q1_Pos_stVal");
+
+        Assert.Equal(new[] { "/V,L,fbControlSBO(0)[0],0,UDFBS1_V1_B1_Q10", "/V,L,INT(0)[0],0,local_S1_V1_B1_Q10",
+            "/V,L,fbControlSBO(0)[0],0,UDFBS1_V1_B1_Q1", "/V,L,INT(0)[0],0,local_S1_V1_B1_Q1" }, File.ReadAllLines(Path.Combine(logic, "RefSimVars.dcl")));
+        Assert.Contains("UDFBS1_V1_B1_Q1( B1V1_S1_V1_B1_Q1_Pos_ctVal,_AddCause, (B1V1_S1_V1_B1_Q1_Pos_stVal = tempCtlVal));",
+            File.ReadAllLines(Path.Combine(logic, "RefSimVars.src")));
+        Assert.Equal("BOOL", document.Variables().Item("B1V1_S1_V1_B1_Q1_Pos_stVal").get_DynProperties("DataType"));
     }
 
     [Fact]
