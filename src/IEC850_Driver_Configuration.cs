@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using zenOn;
 using System.IO;
+using System.Linq;
 
 namespace WorkspaceAddin
 {
@@ -52,7 +53,10 @@ namespace WorkspaceAddin
         public static int GetWizardVersion() { return 1; }
         public void StartWizard()
         {
-            this.Show();
+            if (!IsDisposed)
+            {
+                this.Show();
+            }
         }
 
 
@@ -74,27 +78,31 @@ namespace WorkspaceAddin
         {
             InitializeComponent();
             zenonWorkspace = myZenWorkspace;
-            // Close() here does not return, so when the workspace is null the next check
-            // dereferences it and throws.
+            // Close() disposes the form that is not shown yet; each check returns after it, so
+            // StartWizard does not show it.
             if (zenonWorkspace == null)
             {
                 MessageBox.Show("There is no workspace loaded. Load a workspace!", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
             if (zenonWorkspace.ActiveDocument == null)
             {
                 MessageBox.Show("There is no active project. Load a project!", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
             if (zenonWorkspace.ActiveDocument.IsGlobal)
             {
                 MessageBox.Show("This is a global project. Please select another project", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
             if (!zenonWorkspace.ActiveDocument.IsCheckedOut())
             {
                 MessageBox.Show("This is a multi-user project. Please select another project", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
         }
 
@@ -119,9 +127,9 @@ namespace WorkspaceAddin
         {
             try
             {
-                // The warning only appears when a new driver exists that has no connections. Other
-                // unsaved edits are reloaded without asking.
-                if (checkConfiguredDriversConnectionsExist())
+                // The warning appears when the driver tree holds a driver or connection made here;
+                // everything read from the project is gray.
+                if (tvZenonIEC850Drivers.Nodes.Cast<TreeNode>().Any(d => d.ForeColor != Color.Gray || d.Nodes.Cast<TreeNode>().Any(c => c.ForeColor != Color.Gray)))
                 {
                     if (MessageBox.Show("The configurations made will be lost!\nCancel to return to the configuration.", "Attention", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
                     {

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using WorkspaceAddin;
 using Xunit;
+using zenOn;
 using zenOn.Editor;
 
 /// <summary>
@@ -20,6 +21,7 @@ public class DriverConfigurationTests : IDisposable
     private readonly string folder = Path.Combine(Path.GetTempPath(), "IEC850Test" + Guid.NewGuid().ToString("N"));
     private readonly Workspace workspace;
     private readonly IEC850_Driver_Configuration wizard;
+    private readonly List<string> dialogs = new List<string>();
 
     public DriverConfigurationTests()
     {
@@ -93,6 +95,31 @@ public class DriverConfigurationTests : IDisposable
         {
             Call("IEC850_Driver_Configuration_DragDrop", wizard, e);
         }
+    }
+
+    /// <summary>Runs the action, closing each modal dialog it shows and noting its title.</summary>
+    private void Answering(Action action)
+    {
+        using (var timer = new Timer { Interval = 100 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    dialogs.Add(dialog.Text);
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            action();
+        }
+    }
+
+    private class NoProject : IZenWorkspace
+    {
+        public IProject ActiveDocument { get { return null; } }
+        public IApplication Application { get { return null; } }
+        public IApplication Parent { get { return null; } }
     }
 
     private void ClickMenu(string menu, TreeNode node, string item)
@@ -220,5 +247,23 @@ public class DriverConfigurationTests : IDisposable
         TreeNode readBack = next.tvZenonIEC850Drivers.Nodes["Bay2"];
         Assert.Equal(new[] { "1_192.168.1.10_Feeder1", "2_192.168.1.11_Feeder2" }, Texts(readBack.Nodes));
         Assert.Equal(Color.Gray, readBack.Nodes[1].ForeColor);
+    }
+
+    [Fact]
+    public void WithoutAnActiveProjectTheWizardSaysSoAndIsNotShown()
+    {
+        IEC850_Driver_Configuration closed = null;
+        Answering(() => { closed = new IEC850_Driver_Configuration(new NoProject()); closed.StartWizard(); });
+        Assert.Equal(new[] { "ERROR" }, dialogs);
+        Assert.False(closed.Visible);
+    }
+
+    [Fact]
+    public void BrowseAsksFirstWhenConnectionsWereAddedAndCancelKeepsThem()
+    {
+        Drop(FileNode("192.168.1.11_Feeder2"), DriverNode("IEC850"));
+        Answering(() => Call("btnBrowse_Click", null, EventArgs.Empty));
+        Assert.Equal(new[] { "Attention" }, dialogs);
+        Assert.Equal(new[] { "1_192.168.1.10_Feeder1", "2_192.168.1.11_Feeder2" }, Texts(DriverNode("IEC850").Nodes));
     }
 }
