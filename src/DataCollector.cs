@@ -105,14 +105,14 @@ namespace WorkspaceAddin
                 // load instead of pulling in outside entities or files.
                 settings.DtdProcessing = DtdProcessing.Prohibit;
                 settings.XmlResolver = null;
+                // The XML reader closes the file when it is disposed, also when Deserialize throws.
+                settings.CloseInput = true;
                 using (XmlReader xmlReader = XmlReader.Create(reader, settings))
                 {
                     // The result is written to p_SCL only when parsing succeeds; on failure the
                     // passed-in object is left as it was.
                     p_SCL = (SCL)serializer.Deserialize(xmlReader);
                 }
-                // Skipped when Deserialize throws, so the file can stay open until the reader is
-                // finalized.
                 reader.Close();
                 return true;
             }

@@ -492,6 +492,7 @@ namespace WorkspaceAddin
             try
             {
                 Boolean success = false;
+                m_NewDriver?.Dispose();
                 m_NewDriver = new NewDriver();
                 if (m_NewDriver.ShowDialog() == DialogResult.Cancel)
                 {
@@ -593,6 +594,7 @@ namespace WorkspaceAddin
 
         private void cmConnection_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
+            m_EditNetAdress?.Dispose();
             m_EditNetAdress = new EditNetAdress();
             switch (e.ClickedItem.Text)
             {
@@ -820,10 +822,10 @@ namespace WorkspaceAddin
                                     }
                                 }
                             } while (done);
-                            // Stored keys carry a "guid;" prefix, so this check against the bare
-                            // text never matches an existing entry. Each drop from the file
-                            // therefore adds a new block.
-                            if (!m_zenonDriver.d_ServerBlock.ContainsKey(p_Connection))
+                            // Stored keys carry a "guid;" prefix, so an existing entry is found
+                            // by the end of its key. A server already on this driver is not
+                            // added again.
+                            if (!m_zenonDriver.d_ServerBlock.Keys.Any(k => k.EndsWith(";" + p_Connection)))
                             {
                                 // A fresh guid is made for every new connection. It becomes part
                                 // of the dictionary key and of the node Name, and later moves
@@ -863,7 +865,7 @@ namespace WorkspaceAddin
                                     }
                                 }
                             } while (done);
-                            if (!m_zenonDriver.d_ServerBlock.ContainsKey(p_Connection))
+                            if (!m_zenonDriver.d_ServerBlock.Keys.Any(k => k.EndsWith(";" + p_Connection)))
                             {
                                 guid = Guid.NewGuid().ToString();
                                 m_zenonDriver.d_ServerBlock.Add(guid + ";" + p_Connection, new ServerBlock());
@@ -960,7 +962,10 @@ namespace WorkspaceAddin
                         {
                             // The node is named "guid;text" so that its Name equals the dictionary
                             // key just created. Later moves and deletes depend on this.
-                            addOrRemoveConnectionToDictionary(p_SourceNode, p_DestinationNode.Text, p_SourceNode.Name, true, false);
+                            if (!addOrRemoveConnectionToDictionary(p_SourceNode, p_DestinationNode.Text, p_SourceNode.Name, true, false))
+                            {
+                                return;
+                            }
                             TreeNode m_Node = (TreeNode)p_SourceNode.Clone();
                             m_Node.Name = guid + ";" + p_SourceNode.Text;
                             // The text gets the "netAdress_" prefix that other handlers parse with

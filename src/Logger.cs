@@ -86,7 +86,8 @@ public class Logger
         // CreateDirectory builds the whole path, so missing parent folders are created too.
         if (!isExists) { System.IO.Directory.CreateDirectory(logFolder); }
 
-        StreamWriter logFileTxt = new StreamWriter(logFilePath);
+        // A second log within the same second has the same name and is appended to it.
+        StreamWriter logFileTxt = new StreamWriter(logFilePath, true);
         logFileTxt.WriteLine("Started: " + System.DateTime.Now.ToString());
         logFileTxt.WriteLine("\n");
 
