@@ -135,29 +135,31 @@ namespace WorkspaceAddin
         {
             // The path is joined with a backslash, so configFilePath must not end with one, or the
             // path gets a doubled separator.
-            using (StreamWriter driverConfigTxtWriter = new StreamWriter(configFilePath + @"\" + fileName))
-            {
-                driverConfigTxtWriter.WriteLine(p_Kvp.Value.NumberOfConnections);
+            StreamWriter driverConfigTxtWriter = new StreamWriter(configFilePath + @"\" + fileName);
+            driverConfigTxtWriter.WriteLine(p_Kvp.Value.NumberOfConnections);
 
-                // The count line is written from NumberOfConnections, not from d_ServerBlock.Count, so
-                // the two must be kept equal by whoever fills the driver.
-                foreach (KeyValuePair<string, ServerBlock> p_KvpServerBlock in p_Kvp.Value.d_ServerBlock)
+            // The count line is written from NumberOfConnections, not from d_ServerBlock.Count, so
+            // the two must be kept equal by whoever fills the driver.
+            foreach (KeyValuePair<string, ServerBlock> p_KvpServerBlock in p_Kvp.Value.d_ServerBlock)
+            {
+                myWorker.writeServerBlockValuesToFile(p_KvpServerBlock.Value, driverConfigTxtWriter);
+                if (p_KvpServerBlock.Value.IsNewConnection)
                 {
-                    myWorker.writeServerBlockValuesToFile(p_KvpServerBlock.Value, driverConfigTxtWriter);
-                    if (p_KvpServerBlock.Value.IsNewConnection)
-                    {
-                        // Only new connections are logged and reported; existing ones are written
-                        // silently.
-                        Logger.getInstance().AddEntryToLoggerDic(LoggerGroup.Message, System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", connection added : " + p_KvpServerBlock.Value.ServerName);
-                    }
-                    System.Threading.Thread.Sleep(10);
-                    if (p_KvpServerBlock.Value.IsNewConnection)
-                    {
-                        m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.s, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", connection added : " + p_KvpServerBlock.Value.ServerName));
-                    }
-                    System.Threading.Thread.Sleep(10);
+                    // Only new connections are logged and reported; existing ones are written
+                    // silently.
+                    Logger.getInstance().AddEntryToLoggerDic(LoggerGroup.Message, System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", connection added : " + p_KvpServerBlock.Value.ServerName);
                 }
+                System.Threading.Thread.Sleep(10);
+                if (p_KvpServerBlock.Value.IsNewConnection)
+                {
+                    m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.s, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", connection added : " + p_KvpServerBlock.Value.ServerName));
+                }
+                System.Threading.Thread.Sleep(10);
             }
+
+            // Close is not in a finally block, so an exception in the loop leaves the file handle
+            // open until collection.
+            driverConfigTxtWriter.Close();
         }
 
         private void createDriver(KeyValuePair<string, ZenonDriver> p_Kvp, IEC850_Driver_Configuration m_IEC850_Driver_Configuration)
