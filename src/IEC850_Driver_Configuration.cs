@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using zenOn;
 using System.IO;
+using System.Linq;
 
 namespace WorkspaceAddin
 {
@@ -52,7 +53,10 @@ namespace WorkspaceAddin
         public static int GetWizardVersion() { return 1; }
         public void StartWizard()
         {
-            this.Show();
+            if (!IsDisposed)
+            {
+                this.Show();
+            }
         }
 
 
@@ -74,27 +78,31 @@ namespace WorkspaceAddin
         {
             InitializeComponent();
             zenonWorkspace = myZenWorkspace;
-            // Close() here does not return, so when the workspace is null the next check
-            // dereferences it and throws.
+            // Close() disposes the form that is not shown yet; each check returns after it, so
+            // StartWizard does not show it.
             if (zenonWorkspace == null)
             {
                 MessageBox.Show("There is no workspace loaded. Load a workspace!", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
             if (zenonWorkspace.ActiveDocument == null)
             {
                 MessageBox.Show("There is no active project. Load a project!", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
             if (zenonWorkspace.ActiveDocument.IsGlobal)
             {
                 MessageBox.Show("This is a global project. Please select another project", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
             if (!zenonWorkspace.ActiveDocument.IsCheckedOut())
             {
                 MessageBox.Show("This is a multi-user project. Please select another project", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
         }
 
@@ -119,9 +127,9 @@ namespace WorkspaceAddin
         {
             try
             {
-                // The warning only appears when a new driver exists that has no connections. Other
-                // unsaved edits are reloaded without asking.
-                if (checkConfiguredDriversConnectionsExist())
+                // The warning appears when the driver tree holds a driver or connection made here;
+                // everything read from the project is gray.
+                if (tvZenonIEC850Drivers.Nodes.Cast<TreeNode>().Any(d => d.ForeColor != Color.Gray || d.Nodes.Cast<TreeNode>().Any(c => c.ForeColor != Color.Gray)))
                 {
                     if (MessageBox.Show("The configurations made will be lost!\nCancel to return to the configuration.", "Attention", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
                     {
@@ -484,6 +492,7 @@ namespace WorkspaceAddin
             try
             {
                 Boolean success = false;
+                m_NewDriver?.Dispose();
                 m_NewDriver = new NewDriver();
                 if (m_NewDriver.ShowDialog() == DialogResult.Cancel)
                 {
@@ -585,6 +594,7 @@ namespace WorkspaceAddin
 
         private void cmConnection_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
+            m_EditNetAdress?.Dispose();
             m_EditNetAdress = new EditNetAdress();
             switch (e.ClickedItem.Text)
             {
@@ -812,10 +822,10 @@ namespace WorkspaceAddin
                                     }
                                 }
                             } while (done);
-                            // Stored keys carry a "guid;" prefix, so this check against the bare
-                            // text never matches an existing entry. Each drop from the file
-                            // therefore adds a new block.
-                            if (!m_zenonDriver.d_ServerBlock.ContainsKey(p_Connection))
+                            // Stored keys carry a "guid;" prefix, so an existing entry is found
+                            // by the end of its key. A server already on this driver is not
+                            // added again.
+                            if (!m_zenonDriver.d_ServerBlock.Keys.Any(k => k.EndsWith(";" + p_Connection)))
                             {
                                 // A fresh guid is made for every new connection. It becomes part
                                 // of the dictionary key and of the node Name, and later moves
@@ -855,7 +865,7 @@ namespace WorkspaceAddin
                                     }
                                 }
                             } while (done);
-                            if (!m_zenonDriver.d_ServerBlock.ContainsKey(p_Connection))
+                            if (!m_zenonDriver.d_ServerBlock.Keys.Any(k => k.EndsWith(";" + p_Connection)))
                             {
                                 guid = Guid.NewGuid().ToString();
                                 m_zenonDriver.d_ServerBlock.Add(guid + ";" + p_Connection, new ServerBlock());
@@ -952,7 +962,10 @@ namespace WorkspaceAddin
                         {
                             // The node is named "guid;text" so that its Name equals the dictionary
                             // key just created. Later moves and deletes depend on this.
-                            addOrRemoveConnectionToDictionary(p_SourceNode, p_DestinationNode.Text, p_SourceNode.Name, true, false);
+                            if (!addOrRemoveConnectionToDictionary(p_SourceNode, p_DestinationNode.Text, p_SourceNode.Name, true, false))
+                            {
+                                return;
+                            }
                             TreeNode m_Node = (TreeNode)p_SourceNode.Clone();
                             m_Node.Name = guid + ";" + p_SourceNode.Text;
                             // The text gets the "netAdress_" prefix that other handlers parse with
