@@ -321,4 +321,101 @@ public class MainDialogTests : IDisposable
         Assert.Equal("2000", report.intgPd);
         reportSettings.Dispose();
     }
+
+    [Fact]
+    public void AShiftClickAsTheFirstSelectionSelectsThatNode()
+    {
+        dialog.LoadFile(Scd);
+        var keyboard = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        var keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+        keys[(int)Keys.ShiftKey] = 0x80;
+        try { dialog.tvFile.SelectedNode = dialog.tvFile.Nodes[1]; }
+        finally { keys[(int)Keys.ShiftKey] = 0; }
+
+        Assert.Equal(new[] { dialog.tvFile.Nodes[1] }, dialog.tvFile.m_coll.Cast<TreeNode>());
+    }
+
+    [Fact]
+    public void AnSclFileWithoutOptFieldsRptEnabledMaxOrApTitleTakesTheDefaults()
+    {
+        var file = Path.Combine(folder, "Defaults.scd");
+        File.WriteAllText(file, File.ReadAllText(Scd).Replace("<RptEnabled max=\"2\">", "<RptEnabled>")
+            .Replace("<OptFields dataSet=\"true\" entryID=\"true\" />", "")
+            .Replace("<P type=\"IP\">192.0.2.12</P>", "<P type=\"IP\">192.0.2.12</P><P type=\"OSI-AE-Qualifier\">22</P>"));
+
+        dialog.LoadFile(file);
+
+        var connections = data.ScdData.Connections();
+        Assert.Equal("IED1LD0/LLN0/urcb01[RP]_ds1", connections[0].GetReports().Single().VisibleName());
+        Assert.Equal("121", connections[1].GetReports().Single().OptionalFields);
+        Assert.Equal("22", connections[1].CalledAeQualifier);
+    }
+
+    [Fact]
+    public void AReportTakenIntoADriverLeavesTheSclReportItsDataSetForADriverFileReadLater()
+    {
+        dialog.LoadFile(Scd);
+        var ied1 = data.ScdData.Connections()[0];
+        data.InsertItems(new List<ModelBase> { ied1, ied1.GetReports()[0] }, data.ConfigData[0]);
+        dialog.btnOk_Click(null, null);
+
+        var file = Path.Combine(workspace.ActiveDocument.get_ModulePath(zenOn.tpModulePaths.PATH_PROJECT), "IEC850_IEC850.txt");
+        var report = new Driver(file, "IEC850").Connections()[0].GetHostList()[0].GetReports().Single();
+
+        Assert.Equal("IED1LD0/LLN0/urcb01[RP]_ds1", report.VisibleName());
+        Assert.Equal("ds1", ied1.GetReports()[0].DataSetName);
+    }
+
+    [Fact]
+    public void ADriverFileWalkPastTheLastBlockGivesNoLinesAndADriverWithoutServersTakesConnections()
+    {
+        var lines = new List<string> { "1", Globals.ReportStart, "2" };
+        List<string> block;
+        Assert.Equal(3, new ModelBase().GetConfigLines(lines, 3, out block, l => l == Globals.ReportStart));
+        Assert.Empty(block);
+
+        var file = Path.Combine(folder, "IEC850_Empty.txt");
+        File.WriteAllText(file, "0");
+        Assert.Contains(ContextItems.New, new Driver(file, "Empty").GetContextItems());
+    }
+
+    [Fact]
+    public void ConnectionSupervisionIsAPlainVariableAndStaysUnlinkedWithoutItsMatrixTemplate()
+    {
+        File.Delete(Path.Combine(folder, "Templates", "EnergyWizard", "IEC_61850_Connection_State.XML"));
+        var connection = data.ConfigData[0].NewSub() as Connection;
+        connection.ServerName = "IED9";
+
+        new ContextHandler(dialog.tvConfig).InvokeMethod("Create_RemaSupervision", data.ConfigData[0]);
+
+        var state = workspace.ActiveDocument.Variables().Item("IED9!ConnectionState");
+        Assert.Equal(new object[] { "tp_VARIABLE", null }, new[] { state.get_DynProperties("ChannelType"), state.get_DynProperties("Matrix") });
+        Assert.False(File.Exists(Path.GetTempPath() + "Var.xml"));
+    }
+
+    [Fact]
+    public void TheVariableSelectionCreatesEachVariableOnce()
+    {
+        dialog.LoadFile(Scd);
+        var ied1 = data.ScdData.Connections()[0];
+        data.InsertItems(new List<ModelBase> { ied1, ied1.GetReports()[0] }, data.ConfigData[0]);
+        var selection = new VariableSelection(data.ConfigData[0].GetVariables());
+        selection.Show();
+        Find<Button>(selection, "btnAddAll").PerformClick();
+
+        Find<Button>(selection, "btnCreate").PerformClick();
+
+        Assert.Equal(4, dialog.lbMessages.Items.Cast<string>().Count(m => m.StartsWith("Create Variable ")));
+    }
+
+    [Fact]
+    public void LoadingAnSclFileAgainReplacesItsDataTypes()
+    {
+        dialog.LoadFile(Scd);
+        dialog.LoadFile(Scd);
+        var ied1 = data.ScdData.Connections()[0];
+        data.InsertItems(new List<ModelBase> { ied1, ied1.GetReports()[0] }, data.ConfigData[0]);
+
+        Assert.Equal(4, data.ConfigData[0].GetVariables().Count);
+    }
 }

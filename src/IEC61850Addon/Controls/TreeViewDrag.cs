@@ -677,7 +677,8 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             }
 
             m_lastNode = e.Node;
-            if (!bShift)
+            // A Shift-click without an anchor yet makes its own node the anchor.
+            if (!bShift || m_firstNode == null)
                 m_firstNode = e.Node;
         }
 

@@ -54,7 +54,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
          LookUp.Add("FLOAT32", "REAL");
          LookUp.Add("FLOAT64", "LREAL");
          LookUp.Add("ENUMERATED", "INT");
-         LookUp.Add("CODED ENUM", "STRING ");
+         LookUp.Add("CODED ENUM", "STRING");
          LookUp.Add("OCTET STRING", "STRING");
          LookUp.Add("VISIBLE STRING", "STRING");
          LookUp.Add("UNICODE STRING", "WSTRING");
@@ -157,8 +157,11 @@ namespace WorkspaceAddin.IEC61850Addon.Data
             // A null resolver keeps the parser from fetching external DTDs or entities.
             xDoc.XmlResolver = null;
             xDoc.Load(set.SelectedFile);
-            // The type lists are not cleared first, so loading a second file adds to the types
-            // from the first.
+            // The type lists are cleared first, so a second file does not add to the types from
+            // the first.
+            LNodeTypes.Clear();
+            DOTypes.Clear();
+            DaTypes.Clear();
             FillDataTypes(xDoc);
             // flatscdData is reset before the Driver is built, presumably so the Driver can fill
             // it during construction; this order has to stay.
@@ -273,6 +276,8 @@ namespace WorkspaceAddin.IEC61850Addon.Data
                     if ((host.IedName != string.Empty) && report.clients[0].iedName != host.IedName)
                      return;
                 }
+                // The configuration takes a copy, so the SCD report keeps its parent and data set.
+                report = report.Copy();
 					    report.Parent = host;
                 // The data set name is cleared on the report that gets added.
                 report.DataSetName = string.Empty;

@@ -170,7 +170,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
                 // and usually fails, giving null.
                 if (!File.Exists(remaPath))
                 {
-                    var stream = File.Create(remaPath);
+                    File.Create(remaPath).Dispose();
                 }
                 Debug.Print(fie.Exists.ToString());
 
@@ -211,9 +211,10 @@ namespace WorkspaceAddin.IEC61850Addon.Data
 
             var elementVar = xmlDoc.GetElementsByTagName("Variable")[0] as XmlElement;
 
-            // A null result from CheckOrCreateRema throws here, before the file is saved or
-            // deleted.
-            elementVar.SetAttribute("Matrix", CheckOrCreateRema(ConnectionStateRema).Name);
+            // Without the matrix (null from CheckOrCreateRema) the variable stays unlinked.
+            var rema = CheckOrCreateRema(ConnectionStateRema);
+            if (rema != null)
+                elementVar.SetAttribute("Matrix", rema.Name);
 
             xmlDoc.Save(filePath);
 
@@ -242,9 +243,10 @@ namespace WorkspaceAddin.IEC61850Addon.Data
             xmlDoc.Load(filePath);
             XmlElement elementVar = xmlDoc.GetElementsByTagName("Variable")[0] as XmlElement;
 
-            var remaName = CheckOrCreateRema(QualityRema).Name;
+            var rema = CheckOrCreateRema(QualityRema);
 
-            elementVar.SetAttribute("Matrix", remaName);
+            if (rema != null)
+                elementVar.SetAttribute("Matrix", rema.Name);
 
             xmlDoc.Save(filePath);
 

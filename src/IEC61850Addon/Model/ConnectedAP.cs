@@ -62,6 +62,8 @@ namespace WorkspaceAddin.IEC61850Addon.Model
         /// </summary>
         public ConnectedAP(System.Xml.XmlElement element)
         {
+            // The DefaultValue of each property is its value when neither source gives one.
+            new ModelBase().setDefaultValues(this);
             foreach (var property in GetType().GetProperties())
             {
                 if(element.HasAttribute(property.Name))
@@ -74,9 +76,8 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             {
                 var elementAddress = element.GetElementsByTagName(Globals.Address)[0] as System.Xml.XmlElement;
                 var children = elementAddress.ChildNodes;
-                // Casting each child to XmlElement throws on comment or text nodes, and that ends
-                // the loop in the catch.
-                foreach (System.Xml.XmlElement addresP in children)
+                // Comment and text nodes are skipped.
+                foreach (System.Xml.XmlElement addresP in children.OfType<System.Xml.XmlElement>())
                 {
                     if (addresP.HasAttribute("type"))
                     {

@@ -36,12 +36,14 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             // Append mode creates the file if needed and opens it again for each entry.
             using (FileStream fs = new FileStream(strLogPath, FileMode.Append))
             {
-                // A new listener is added on every call and Trace.Close closes the listeners, so
-                // each entry depends on the stream opened just above.
-                Trace.Listeners.Add(new TextWriterTraceListener(fs));
+                // A new listener is added on every call for the stream opened just above, and
+                // removed again once Trace.Close has closed the listeners.
+                var listener = new TextWriterTraceListener(fs);
+                Trace.Listeners.Add(listener);
                 Trace.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " - " + logmessage);
                 Trace.Flush();
                 Trace.Close();
+                Trace.Listeners.Remove(listener);
             }
         }
     }

@@ -65,6 +65,8 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             {
                 identification = ident;
                 Data.Data.Instance.FlatConfig.Add(GUID, this);
+                isCreateAble = true;
+                isConnectAble = true;
                 return;
             }
             var lines = File.ReadAllLines(path).ToList();
@@ -73,11 +75,13 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             int searchedLine = 0;
             try
             {
-                // The first line holds the server count; a zero count returns early but the
-                // finally block still registers the driver.
+                // The first line holds the server count; a zero count returns early, with the flags
+                // for adding connections, and the finally block still registers the driver.
                 serverCount = int.Parse(lines[0]);
                 if(serverCount == 0)
                 {
+                    isCreateAble = true;
+                    isConnectAble = true;
                     return;
                 }
                 // Each server header starts one block; the loop counts headers, while

@@ -94,15 +94,17 @@ namespace WorkspaceAddin.IEC61850Addon.Model
 
         /// <summary>
         /// Makes one report for each index from 1 to RptEnabled max, for example max="3" gives
-        /// indexes 1, 2 and 3. A missing or non-numeric max throws, is only printed, and adds no
-        /// reports.
+        /// indexes 1, 2 and 3. Without RptEnabled or its max, max is 1; a non-numeric max throws,
+        /// is only printed, and adds no reports.
         /// </summary>
         private void IndexReports(ReportSettings reportSettings, LDevice device, string iedName, System.Xml.XmlElement ele)
         {
             int max = 1;
             try
             {
-                max = System.Convert.ToInt32((ele.GetElementsByTagName("RptEnabled")[0] as System.Xml.XmlElement).GetAttribute("max"));
+                var rptEnabled = ele.GetElementsByTagName("RptEnabled")[0] as System.Xml.XmlElement;
+                if (rptEnabled != null && rptEnabled.HasAttribute("max"))
+                    max = System.Convert.ToInt32(rptEnabled.GetAttribute("max"));
                 for (int i = 1; i <= max; i++)
                 {
                     Reports.Add(new NewReport(ele, reportSettings, device, this, iedName, i));

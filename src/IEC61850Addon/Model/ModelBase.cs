@@ -133,12 +133,17 @@ namespace WorkspaceAddin.IEC61850Addon.Model
        /// Finds the next header line matching the predicate at or after lastIndex and returns the
        /// lines between it and the following header (or end of list). The return value is the
        /// following header's index, so passing it back in walks blocks in order. Example: headers
-       /// at 2 and 7 with lastIndex 0 give lines 3..6 and return 7.
+       /// at 2 and 7 with lastIndex 0 give lines 3..6 and return 7. Without a header at or after
+       /// lastIndex there are no lines, and the line count is returned.
        /// </summary>
        public int GetConfigLines(List<string> Outerlines, int lastIndex, out List<string> matchedLines, Predicate<string> match)
        {
-           // If no header is found, first is -1 and the range starts at index 0.
            int first = Outerlines.FindIndex(lastIndex, match);
+           if (first == -1)
+           {
+               matchedLines = new List<string>();
+               return Outerlines.Count;
+           }
            lastIndex = Outerlines.FindIndex(first + 1, match);
            if (lastIndex == -1)
            {

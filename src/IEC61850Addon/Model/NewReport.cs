@@ -90,6 +90,15 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             Parent.GetReports().Remove(this);
         }
 
+        /// <summary>
+        /// A shallow copy with the same GUID, for a report of the SCL file that goes into the
+        /// configuration.
+        /// </summary>
+        public NewReport Copy()
+        {
+            return (NewReport)MemberwiseClone();
+        }
+
 
         /// <summary>
         /// Appends "[BR]" or "[RP]" to reportPath once, from the buffered flag, and changes the
@@ -188,9 +197,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
 
             // The defaults must be set before the element values below, which overwrite them.
             setDefaultValues(this);
-            // Path is IED name plus ldInst, then "/", lnClass, inst and prefix, then "/" and the
+            // Path is IED name plus ldInst, then "/", prefix, lnClass and inst, then "/" and the
             // report name.
-            reportPath = iedName + deviceInfo.inst + "/" + lnHandler.lnClass + lnHandler.inst + lnHandler.prefix + "/" + ReportName;
+            reportPath = iedName + deviceInfo.inst + "/" + lnHandler.prefix + lnHandler.lnClass + lnHandler.inst + "/" + ReportName;
 
             try
             {
@@ -199,9 +208,8 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             catch (Exception m)
             {
                 MessageObserver.Instance.NewMessage("Error in Report " + ReportName + "in IED " + iedName + " Report doesn't have OptionalFields, using default");
+                opField = new OptionalField(int.Parse(OptionalFields));
             }
-            // If the OptFields lookup above failed, opField is never assigned in this constructor,
-            // so this line depends on it being set.
             OptionalFields = opField.getOptionalField().ToString();
 
             try
@@ -218,11 +226,11 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             
             try{
 
-                // GetAttribute returns an empty string for a missing attribute instead of
-                // throwing, so a missing value leaves an empty string here, not the default.
+                // A missing attribute has no attribute node, so reading its value throws and the
+                // default stays.
                 try
                 {
-                    bufTime = element.GetAttribute("bufTime");
+                    bufTime = element.GetAttributeNode("bufTime").Value;
                 }
                 catch (Exception m)
                 {
@@ -231,7 +239,7 @@ namespace WorkspaceAddin.IEC61850Addon.Model
 
                 try
                 {
-                    intgPd = element.GetAttribute("intgPd");
+                    intgPd = element.GetAttributeNode("intgPd").Value;
                 }
                 catch
                 {
@@ -265,13 +273,13 @@ namespace WorkspaceAddin.IEC61850Addon.Model
                 buffered = false;
             }
 
-            // Takes the ClientLN at position index-1; with index -1 this points below zero and the
-            // exception is only printed.
+            // Takes the ClientLN at position index-1; a report that is not indexed (index -1)
+            // takes the first one.
             if (element.GetElementsByTagName("ClientLN").Count > 0)
             {
                 try
                 {
-                    var nodeFromClientLNs = element.GetElementsByTagName("ClientLN")[index - 1] as System.Xml.XmlElement;
+                    var nodeFromClientLNs = element.GetElementsByTagName("ClientLN")[Math.Max(index, 1) - 1] as System.Xml.XmlElement;
                     if (nodeFromClientLNs != null)
                     {
                         clients.Add(new ClientLNx(nodeFromClientLNs));

@@ -42,7 +42,7 @@ namespace WorkspaceAddin.IEC61850Addon.ViewControl
                 // and is read as a UDINT.
                 var.VariableName = con.ServerName + "!ConnectionState";
                 var.DataType = "UDINT";
-                var.DataObjectType = zenOn.tpKanaltypes.u;
+                var.DataObjectType = zenOn.tpKanaltypes.tp_VARIABLE;
 
                 
                 WorkspaceAddin.IEC61850Addon.Data.zenonAccess access = new zenonAccess(MainDialog.project);

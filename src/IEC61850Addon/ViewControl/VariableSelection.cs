@@ -121,10 +121,11 @@ namespace WorkspaceAddin.IEC61850Addon.ViewControl
             }
             foreach (string varName in targetvars)
             {
-                // CreateZenonVariable is called both before and after the quality link; the order
-                // relative to ConnectQualityRema is kept as it stands.
+                // Each variable is created once: ConnectQualityRema creates it itself before the
+                // quality link.
                 var var = vars.Where(item => item.VariableName == varName).First();
-                MainDialog.CreateZenonVariable(var);
+                if (!cbxRema.Checked)
+                    MainDialog.CreateZenonVariable(var);
 
               // Quality linking is read per variable at click time, so one state of cbxRema
               // applies to the whole batch.
@@ -133,7 +134,6 @@ namespace WorkspaceAddin.IEC61850Addon.ViewControl
                         var access = new Data.zenonAccess(MainDialog.project);
                         access.ConnectQualityRema(var);
               }
-               MainDialog.CreateZenonVariable(var);
             }
 
             Close();
