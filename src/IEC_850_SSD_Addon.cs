@@ -154,6 +154,7 @@ namespace WorkspaceAddin
                                                         MessageBoxButtons.OK,
                                                         MessageBoxIcon.Error);
                 Close();
+                return;
             }
 
             if (myZenWork.ActiveDocument == null)
@@ -163,6 +164,7 @@ namespace WorkspaceAddin
                                                        MessageBoxButtons.OK,
                                                        MessageBoxIcon.Error);
                 Close();
+                return;
             }
 
             if (myZenWork.ActiveDocument.IsGlobal)
@@ -172,6 +174,7 @@ namespace WorkspaceAddin
                                                        MessageBoxButtons.OK,
                                                        MessageBoxIcon.Error);
                 Close();
+                return;
             }
 
             if ((bool)myZenWork.ActiveDocument.get_DynProperties("MultiUser"))
@@ -222,6 +225,7 @@ namespace WorkspaceAddin
                                                         MessageBoxIcon.Warning) == DialogResult.Cancel)
                     {
                         Close();
+                        return;
                     }
                 }
                 else if (System.Windows.Forms.MessageBox.Show(sMsg,
@@ -230,6 +234,7 @@ namespace WorkspaceAddin
                                                         MessageBoxIcon.Warning) == DialogResult.OK)
                 {
                     Close();
+                    return;
                 }
             }
 
@@ -393,6 +398,13 @@ namespace WorkspaceAddin
                     "Import Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
+
+            if (e.Error != null)
+            {
+                MessageBox.Show("Import failed: " + e.Error.Message,
+                    "Import Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             
             MessageBox.Show("Import finished!",
                 "Import", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -417,6 +429,7 @@ namespace WorkspaceAddin
             catch (Exception ex)
             {
                 Debug.Print(ex.Message);
+                throw;
             }
         }
 

@@ -258,8 +258,7 @@ namespace WorkspaceAddin._850_SSD_Addon
             }
             else if (pElementName == NodeType.ConnectivityNode.ToDescription())
             {
-                // ConnectivityNode elements are typed as LNode, not as ConnectivityNode.
-                this.Type = NodeType.LNode;
+                this.Type = NodeType.ConnectivityNode;
             }
             else if (pElementName == NodeType.LNode.ToDescription())
             {

@@ -72,12 +72,11 @@ namespace WorkspaceAddin._850_SSD_Addon
             }
         }
 
-        /// <summary>
-        /// Parsed Voltage elements go into the private list; the public Voltages list is not filled
-        /// here.
-        /// </summary>
         private List<Voltage> voltages = new List<Voltage>();
-        public List<Voltage> Voltages = new List<Voltage>();
+        public List<Voltage> Voltages
+        {
+            get { return voltages; }
+        }
 
         private List<PowerTransformer> transformers = new List<PowerTransformer>();
 

@@ -43,9 +43,8 @@ namespace WorkspaceAddin._850_SSD_Addon
 
             try
             {
-                // "ExpProps[-1]" gives the number of exported properties. The loop looks for one
-                // called "Label.Text" but always writes to index 0, so it assumes the label is the
-                // first exported property.
+                // "ExpProps[-1]" gives the number of exported properties. The loop looks for the
+                // one called "Label.Text" and writes to it.
                 int proplength = Convert.ToInt32(pSymbol.get_DynProperties("ExpProps[-1]"));
 
                 for (int i = 0; i < proplength; i++)
@@ -55,7 +54,7 @@ namespace WorkspaceAddin._850_SSD_Addon
 
                     if (name == "Label.Text")
                     {
-                        pSymbol.set_DynProperties("ExpProps[0].ExpPropValue", pText);
+                        pSymbol.set_DynProperties("ExpProps[" + i + "].ExpPropValue", pText);
                         pSymbol.Update();
                         // Every write saves the owning screen (Parent.Parent), so each label that
                         // is set causes one save.
@@ -469,9 +468,7 @@ namespace WorkspaceAddin._850_SSD_Addon
 
             if (!VerticalLines.Any(item => item.IsEqual(lineV)))
             {
-                // Unlike the other cost methods, this length is not taken with Math.Abs, so a
-                // route that goes upward adds a negative value here.
-                cost += pEndY - pStartY;
+                cost += Math.Abs(pEndY - pStartY);
             }
 
             if (VerticalLines.Any(item => item.HasConflict(lineV)))
@@ -561,7 +558,7 @@ namespace WorkspaceAddin._850_SSD_Addon
                 cost += expensive;
             }
 
-            if (pStartX != pIntermediate)
+            if (lineV.XAlignment != pIntermediate)
             {
                 cost += 100;
             }
