@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using WorkspaceAddin;
@@ -33,6 +36,26 @@ public class SsdImportJobTests
             Assert.Equal("Substation 2", grid.SelectedRows.Cast<DataGridViewRow>().Single().Cells["ScreenName"].Value);
             wizard.Close();
         }
+    }
+
+    [Fact]
+    public void AFailedProjectCheckStopsTheWizardBeforeItReadsTheProject()
+    {
+        Controller.GetInstance();
+        Controller.DisposeInstance();
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+        timer.Start();
+        using (var noWorkspace = new IEC_850_SSD_Addon(null))
+        {
+            Assert.True(noWorkspace.IsDisposed);
+            noWorkspace.StartWizard();
+        }
+        new IEC_850_SSD_Addon(OpenProject(p => p.SetAttributeValue("IsGlobal", "True")));
+        timer.Dispose();
+
+        // The next wizard's controller would list the global project's screens.
+        Assert.Empty(Controller.GetInstance().GetScreenList());
     }
 
     [Fact]
@@ -136,6 +159,21 @@ public class SsdImportJobTests
         controller.LoadXML();
 
         Assert.True(aborted);
+    }
+
+    [Fact]
+    public void AnImportThatFailsPassesItsErrorOnInsteadOfFinishing()
+    {
+        string notXml = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ssd");
+        File.WriteAllText(notXml, "This is no XML.");
+        Settings(notXml);
+        NewController(OpenProject());
+
+        using (var wizard = new IEC_850_SSD_Addon())
+        {
+            MethodInfo doWork = typeof(IEC_850_SSD_Addon).GetMethod("bWorker_DoWork", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Throws<TargetInvocationException>(() => doWork.Invoke(wizard, new object[] { Worker(), new DoWorkEventArgs(null) }));
+        }
     }
 
     [Fact]

@@ -121,6 +121,29 @@ public class SsdImportRuleTests
     }
 
     [Fact]
+    public void AnUpwardRouteCostsItsLengthAndAnEndLegAtTheMiddleIsNotPenalised()
+    {
+        var workspace = OpenProject();
+        var helper = new ZenonDrawingHelper(workspace.ActiveDocument.DynPictures().Item("Overview"), workspace.ActiveDocument);
+
+        Assert.Equal(DrawingCostPrediction.HorizontalFirst, helper.calculateCostHorizontal(100, 0, 100, 100, 0, "A"));
+        Assert.Equal(DrawingCostPrediction.HorizontalFirst, helper.calculateCostVertical(100, 0, 0, 100, 100, "A"));
+    }
+
+    [Fact]
+    public void ASymbolTextGoesIntoTheLabelWhereverItIsExported()
+    {
+        var workspace = OpenProject(p => p.Element("Symbols").Element("Symbol").AddFirst(
+            new XElement("ExpProp", new XAttribute("Name", "Fill.Color"), new XAttribute("Value", "red"))));
+        IDynPicture screen = workspace.ActiveDocument.DynPictures().Item("Overview");
+        IElement text = screen.InsertSymbol("DESC", "", true);
+
+        new ZenonDrawingHelper(screen, workspace.ActiveDocument).setSymbolText(text, "Q01");
+
+        Assert.Equal(new[] { "red", "Q01" }, new[] { 0, 1 }.Select(i => text.get_DynProperties("ExpProps[" + i + "].ExpPropValue").ToString()));
+    }
+
+    [Fact]
     public void TheLibraryCheckCountsSomeVariantsAsPartAndDrawsOnlyExactNames()
     {
         IProject project = OpenProject(p => p.Element("Symbols").ReplaceNodes(
