@@ -69,7 +69,7 @@ namespace WorkspaceAddin._850_SSD_Addon
                         Bay exBay = (parent.parent.parent as VoltageLevel).BayByName(bayname);
                         if (parentBay.IsVertical)
                         {
-                            if (exBay.PredictedMiddleY < AbsoluteY)
+                            if (exBay.PredictedMiddleY < AbsoluteMiddleY)
                                 return Direction.Up;
                             else
                                 return Direction.Down;
