@@ -12,24 +12,24 @@ namespace WorkspaceAddin
         public static FileInfo OpenFile()
         {
             IEC_850_SSD_Addon_Settings settings = new IEC_850_SSD_Addon_Settings();
-            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.InitialDirectory = settings.SelectedFolder;
+            openFileDialog.Filter = "cid files (*.cid)|*.cid|icd files (*.icd)|*.icd|iid files (*.iid)|*.iid|scd files (*.scd)|*.scd|sed files(*.sed)|*.sed|ssd files (*.ssd)|*.ssd|all files (*.*)|*.*";
+            // The filter index is 1-based, so 6 preselects the ssd entry.
+            openFileDialog.FilterIndex = 6;
+            openFileDialog.Title = "Please select a valid ssd file.";
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                openFileDialog.InitialDirectory = settings.SelectedFolder;
-                openFileDialog.Filter = "cid files (*.cid)|*.cid|icd files (*.icd)|*.icd|iid files (*.iid)|*.iid|scd files (*.scd)|*.scd|sed files(*.sed)|*.sed|ssd files (*.ssd)|*.ssd|all files (*.*)|*.*";
-                // The filter index is 1-based, so 6 preselects the ssd entry.
-                openFileDialog.FilterIndex = 6;
-                openFileDialog.Title = "Please select a valid ssd file.";
-                if (openFileDialog.ShowDialog() == DialogResult.OK)
-                {
-                    FileInfo fileName = new FileInfo(openFileDialog.FileName);
-                    //save path
-                    settings.SelectedFolder = fileName.DirectoryName;
-                    settings.SelectedFile = fileName.FullName;
-                    settings.Save();
-                    return fileName;
-                }
-                return null;
+                FileInfo fileName = new FileInfo(openFileDialog.FileName);
+                //save path
+                settings.SelectedFolder = fileName.DirectoryName;
+                settings.SelectedFile = fileName.FullName;
+                settings.Save();
+                openFileDialog.Dispose();
+                return fileName;
             }
+            openFileDialog.Dispose();
+            return null;
         }
     }
 }
