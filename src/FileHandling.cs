@@ -25,8 +25,10 @@ namespace WorkspaceAddin
                 settings.SelectedFolder = fileName.DirectoryName;
                 settings.SelectedFile = fileName.FullName;
                 settings.Save();
+                openFileDialog.Dispose();
                 return fileName;
             }
+            openFileDialog.Dispose();
             return null;
         }
     }
