@@ -109,6 +109,9 @@ public class SsdImportRuleTests
 
         Assert.Equal(DrawingCostPrediction.VerticalFirst, helper.calculateCostVertical(0, 0, 0, 100, 100, "A"));
         Assert.Equal(DrawingCostPrediction.HorizontalFirst, helper.calculateCostHorizontal(0, 0, 0, 100, 100, "A"));
+        // An upward route costs its length, and an end leg at the middle is not penalised.
+        Assert.Equal(DrawingCostPrediction.HorizontalFirst, helper.calculateCostHorizontal(100, 0, 100, 100, 0, "A"));
+        Assert.Equal(DrawingCostPrediction.HorizontalFirst, helper.calculateCostVertical(100, 0, 0, 100, 100, "A"));
 
         helper.VerticalLines.Add(new LineV(0, 0, 100, "Element"));
         Assert.Equal(DrawingCostPrediction.HorizontalFirst, helper.calculateCostVertical(0, 0, 0, 100, 100, "A"));
@@ -118,16 +121,6 @@ public class SsdImportRuleTests
 
         helper.VerticalLines.Add(new LineV(50, 20, 60, "B"));
         Assert.Equal(DrawingCostPrediction.TooExpensive, helper.calculateCostVertical(50, 0, 0, 100, 100, "A"));
-    }
-
-    [Fact]
-    public void AnUpwardRouteCostsItsLengthAndAnEndLegAtTheMiddleIsNotPenalised()
-    {
-        var workspace = OpenProject();
-        var helper = new ZenonDrawingHelper(workspace.ActiveDocument.DynPictures().Item("Overview"), workspace.ActiveDocument);
-
-        Assert.Equal(DrawingCostPrediction.HorizontalFirst, helper.calculateCostHorizontal(100, 0, 100, 100, 0, "A"));
-        Assert.Equal(DrawingCostPrediction.HorizontalFirst, helper.calculateCostVertical(100, 0, 0, 100, 100, "A"));
     }
 
     [Fact]
