@@ -162,7 +162,7 @@ namespace WorkspaceAddin
                 {
                     foreach (string p in filenames)
                     {
-                        zip.AddFile(System.IO.Compression.ZipStorer.Compression.Deflate, p, p.Remove(0, Path.Length + 0), "");
+                        zip.AddFile(System.IO.Compression.ZipStorer.Compression.Deflate, p, p.Remove(0, Path.Length), "");
                     }
                 }
             }
