@@ -272,13 +272,13 @@ namespace WorkspaceAddin
                 if (lstProject.SelectedIndex != -1)
                 {
                     // create new cFilter object
-                    cFilter obj = new cFilter();
-                    obj.Command = txtSrc.Text;
-                    obj.Response = txtDst.Text;
-                    obj.Delay = 0;
+                    cFilter filter = new cFilter();
+                    filter.Command = txtSrc.Text;
+                    filter.Response = txtDst.Text;
+                    filter.Delay = 0;
 
                     // add Filter to filter list
-                    lstFilter.Items.Add(obj);
+                    lstFilter.Items.Add(filter);
 
                     // save filter settings
                     SaveFilter(((ListItemProject)lstProject.SelectedItem).FilterName);
@@ -1147,15 +1147,15 @@ namespace WorkspaceAddin
             try
             {
                 // parse items to generic list        
-                List<cFilter> obj = new List<cFilter>();
+                List<cFilter> filters = new List<cFilter>();
                 foreach (cFilter item in lstFilter.Items)
                 {
-                    obj.Add(item);
+                    filters.Add(item);
                 }
 
-                XmlSerializer oSerializer = new XmlSerializer(obj.GetType());
+                XmlSerializer oSerializer = new XmlSerializer(filters.GetType());
                 tw = new StreamWriter(FileName);
-                oSerializer.Serialize(tw, obj);
+                oSerializer.Serialize(tw, filters);
             }
             catch (Exception e)
             {
@@ -1180,13 +1180,13 @@ namespace WorkspaceAddin
             {
                 if (File.Exists(FileName))
                 {
-                    List<cFilter> obj = new List<cFilter>();
+                    List<cFilter> filters = new List<cFilter>();
 
-                    XmlSerializer oSerializer = new XmlSerializer(obj.GetType());
+                    XmlSerializer oSerializer = new XmlSerializer(filters.GetType());
                     tr = new StreamReader(FileName);
-                    obj = (List<cFilter>)oSerializer.Deserialize(tr);
+                    filters = (List<cFilter>)oSerializer.Deserialize(tr);
 
-                    foreach (cFilter item in obj)
+                    foreach (cFilter item in filters)
                     {
                         lstFilter.Items.Add(item);
                     }
