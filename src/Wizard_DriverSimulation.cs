@@ -999,7 +999,7 @@ namespace WorkspaceAddin
         private List<StratonVariable> SearchVariables(string ProjectPath)
         {
             List<StratonVariable> VarList = new List<StratonVariable>();
-            StratonVariable m_oVar = null;
+            StratonVariable variable = null;
             string straton_project = ProjectPath + "\\appli.k5p";
 
             if (!File.Exists(straton_project))
@@ -1017,15 +1017,15 @@ namespace WorkspaceAddin
                 {
                     if (content.StartsWith("/V,G,"))
                     {
-                        m_oVar = new StratonVariable();
-                        m_oVar.Name = content.Substring(content.LastIndexOf(",") + 1);
-                        m_oVar.ArraySize = Convert.ToInt32(content.Substring(content.IndexOf("[") + 1, content.IndexOf("]") - (content.IndexOf("[") + 1)));
-                        m_oVar.DataType = content.Substring(5, content.IndexOf("(") - 5);
+                        variable = new StratonVariable();
+                        variable.Name = content.Substring(content.LastIndexOf(",") + 1);
+                        variable.ArraySize = Convert.ToInt32(content.Substring(content.IndexOf("[") + 1, content.IndexOf("]") - (content.IndexOf("[") + 1)));
+                        variable.DataType = content.Substring(5, content.IndexOf("(") - 5);
                     }
 
-                    if (content.StartsWith("/V,<1><syb>") && m_oVar != null)
+                    if (content.StartsWith("/V,<1><syb>") && variable != null)
                     {
-                        VarList.Add(m_oVar);
+                        VarList.Add(variable);
                     }
                 }
             }
