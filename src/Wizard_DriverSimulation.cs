@@ -1119,8 +1119,8 @@ namespace WorkspaceAddin
                 iDriver = zenonProject.Drivers().Item(i);
                 if (iDriver != null)
                 {
-                    object objDriverName = iDriver.get_DynProperties("DriverId");
-                    if (objDriverName.ToString().Equals(strId))
+                    object objDriverId = iDriver.get_DynProperties("DriverId");
+                    if (objDriverId.ToString().Equals(strId))
                     {
                         return iDriver;
                     }
