@@ -723,7 +723,7 @@ namespace WorkspaceAddin
          */
         private bool CreateStratProgram(List<StratonVariable> VarList, string ProjectPath)
         {
-            bool b = false;
+            bool bCodeCreated = false;
             string prg = string.Empty;
             string dcl = string.Empty;
 
@@ -802,7 +802,7 @@ namespace WorkspaceAddin
                                 prg += string.Format("		vsiSetBit({{{0}}}, i+32, TestBit({1}.HiStatusOut, i));\r\n", svar.Name, sAPPLY);
                                 prg += string.Format("	end_for;\r\n");
 
-                                b = true;
+                                bCodeCreated = true;
                             }
                         }
                     }
@@ -819,7 +819,7 @@ namespace WorkspaceAddin
                 if (tw != null)
                     tw.Close();
             }
-            return b;
+            return bCodeCreated;
         }
 
         /*
