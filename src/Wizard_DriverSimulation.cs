@@ -740,7 +740,6 @@ namespace WorkspaceAddin
             dcl +=   "/V,L,UDINT(0)[0],0,HiStatus\n";
 
             string varRV = "";
-            TextWriter tw = null;
             try
             {
                 foreach (StratonVariable svar in VarList)
@@ -813,11 +812,6 @@ namespace WorkspaceAddin
             catch (Exception e)
             {
                 WriteLog("ERROR: " + e.Message, tpDebugPrintStyle.debugPrintError | tpDebugPrintStyle.debugPrintDebug2);
-            }
-            finally
-            {
-                if (tw != null)
-                    tw.Close();
             }
             return bCodeCreated;
         }
