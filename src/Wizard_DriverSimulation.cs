@@ -768,7 +768,7 @@ namespace WorkspaceAddin
 
                             if (sRef != null && CheckDatatype(svar) && CheckDatatype(sRef))
                             {
-                                string sAPPLY = "UDFB_" + sRef.Name.Replace(' ', '_');
+                                string sInstanceName = "UDFB_" + sRef.Name.Replace(' ', '_');
 
                                 prg += "\r\n";
                                 prg += "//----------------------------------------------------------------------------------\r\n";
@@ -781,24 +781,24 @@ namespace WorkspaceAddin
                                 prg += "\r\n";
                                 if (Convert.ToBoolean(zenonProject.Variables().Item(svar.Name).get_DynProperties("SBO")))
                                 {
-                                    dcl +=   string.Format("/V,L,SBONum(0)[0],0,{0}\r\n", sAPPLY);
-                                    prg += string.Format("	{0}(true, HiStatus, LoStatus, Time#10s, false);\r\n", sAPPLY);
+                                    dcl +=   string.Format("/V,L,SBONum(0)[0],0,{0}\r\n", sInstanceName);
+                                    prg += string.Format("	{0}(true, HiStatus, LoStatus, Time#10s, false);\r\n", sInstanceName);
                                 }
                                 else
                                 {
-                                    dcl +=   string.Format("/V,L,COTNum(0)[0],0,{0}\r\n", sAPPLY);
-                                    prg += string.Format("	{0}(HiStatus, LoStatus, false);\r\n", sAPPLY);
+                                    dcl +=   string.Format("/V,L,COTNum(0)[0],0,{0}\r\n", sInstanceName);
+                                    prg += string.Format("	{0}(HiStatus, LoStatus, false);\r\n", sInstanceName);
                                 }
 
                                 prg += "\r\n";
-                                prg += string.Format("	if {0}.AssignValue then\r\n", sAPPLY);
+                                prg += string.Format("	if {0}.AssignValue then\r\n", sInstanceName);
                                 prg += string.Format("		{{{0}}} := any_to_{1}({{{2}}});\r\n", sRef.Name, sRef.DataType, svar.Name);
                                 prg += string.Format("	end_if;\r\n");
 
                                 prg += "\r\n";
                                 prg += string.Format("	for i := 0 to 31 do\r\n");
-                                prg += string.Format("		vsiSetBit({{{0}}}, i, TestBit({1}.LoStatusOut, i));\r\n", svar.Name, sAPPLY);
-                                prg += string.Format("		vsiSetBit({{{0}}}, i+32, TestBit({1}.HiStatusOut, i));\r\n", svar.Name, sAPPLY);
+                                prg += string.Format("		vsiSetBit({{{0}}}, i, TestBit({1}.LoStatusOut, i));\r\n", svar.Name, sInstanceName);
+                                prg += string.Format("		vsiSetBit({{{0}}}, i+32, TestBit({1}.HiStatusOut, i));\r\n", svar.Name, sInstanceName);
                                 prg += string.Format("	end_for;\r\n");
 
                                 bCodeCreated = true;
