@@ -45,12 +45,12 @@ namespace WorkspaceAddin
 
             //Logic
             string variableLine = "/V,G," + pVartype + "(0)[0],0," + pVarName;
-            string appnliPath = Path.Combine(logicProjectPath, "appli.k5p");
-            if (!File.Exists(appnliPath))
+            string appliPath = Path.Combine(logicProjectPath, "appli.k5p");
+            if (!File.Exists(appliPath))
             {
-                File.Create(appnliPath).Close();
+                File.Create(appliPath).Close();
             }
-            List<string> fileLines = new List<string>(File.ReadAllLines(appnliPath));
+            List<string> fileLines = new List<string>(File.ReadAllLines(appliPath));
             // Only an exact copy of the variable line counts as a duplicate, so calling this again
             // does not add the mapping lines a second time.
             if(fileLines.FindIndex(line => line.Equals(variableLine)) == -1)
@@ -67,32 +67,32 @@ namespace WorkspaceAddin
                 fileLines.Add(part3Line);
             }
             // The whole file is rewritten even when nothing was added.
-            File.WriteAllLines(appnliPath, fileLines.ToArray());
+            File.WriteAllLines(appliPath, fileLines.ToArray());
         }
         public bool createLogicVariable(string pVarName, string pVarType, string pProgramName, bool pGlobal)    
         {
             try{
                 string variableLine;
-                string appnliPath;
+                string declarationPath;
                 if(!pGlobal)        {
                     variableLine = "/V,L," + pVarType + "(0)[0],0," + pVarName;
-                    appnliPath = Path.Combine(logicProjectPath, pProgramName + ".dcl");
+                    declarationPath = Path.Combine(logicProjectPath, pProgramName + ".dcl");
                 }
                 else        {
                     variableLine = "/V,G," + pVarType + "(0)[0],0," + pVarName;
-                    appnliPath = Path.Combine(logicProjectPath, "appli.k5p");
+                    declarationPath = Path.Combine(logicProjectPath, "appli.k5p");
                 }
-                if (!File.Exists(appnliPath))
+                if (!File.Exists(declarationPath))
                 {
-                    File.Create(appnliPath).Close();
+                    File.Create(declarationPath).Close();
                 }
-                List<string> fileLines = new List<string>(File.ReadAllLines(appnliPath));
+                List<string> fileLines = new List<string>(File.ReadAllLines(declarationPath));
                 // A line that declares the same name counts as a duplicate.
                 if(fileLines.FindIndex(line => line.EndsWith("," + pVarName)) == -1)
                 {
                     fileLines.Add(variableLine);
                 }
-                File.WriteAllLines(appnliPath, fileLines.ToArray());
+                File.WriteAllLines(declarationPath, fileLines.ToArray());
             }
             catch(Exception ex)
             {
