@@ -51,8 +51,7 @@ namespace WorkspaceAddin
          */
         public static string GetWizardInfo()
         {
-            string sInfo = "Create straton source code of existing \"programmed driver simulation\" projects automatically";
-            return sInfo;
+            return "Create straton source code of existing \"programmed driver simulation\" projects automatically";
         }
 
         /*
@@ -63,8 +62,7 @@ namespace WorkspaceAddin
          */
         public static string GetWizardCategory()
         {
-            string sCategory = "Variables";
-            return sCategory;
+            return "Variables";
         }
 
         /*
@@ -74,8 +72,7 @@ namespace WorkspaceAddin
          */
         public static bool IsZenOnWizard()
         {
-            bool bIsZenon = true;
-            return bIsZenon;
+            return true;
         }
 
         /*
@@ -85,8 +82,7 @@ namespace WorkspaceAddin
          */
         public static int GetWizardVersion()
         {
-            int iVersion = 2;
-            return iVersion;
+            return 2;
         }
         #endregion
 
