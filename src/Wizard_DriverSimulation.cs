@@ -524,14 +524,14 @@ namespace WorkspaceAddin
         /*
          * execute the simulation wizard run
          */
-        void SimWizRun(string ProjectPath, string TmpPath)
+        void SimWizRun(string ZipFile, string TmpPath)
         {
             try
             {
                 WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
                 WriteLog("extract straton zip-file", tpDebugPrintStyle.debugPrintDebug3);
                 DateTime dStart = DateTime.Now;
-                Unzip(ProjectPath, TmpPath);
+                Unzip(ZipFile, TmpPath);
                 WriteLog(String.Format("duration: {0:0.000}s", (DateTime.Now - dStart).TotalSeconds), tpDebugPrintStyle.debugPrintDebug3);
                 WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
 
@@ -609,7 +609,7 @@ namespace WorkspaceAddin
 
                 WriteLog("create project zip file", tpDebugPrintStyle.debugPrintDebug3);
                 dStart = DateTime.Now;
-                Zip(TmpPath, ProjectPath);
+                Zip(TmpPath, ZipFile);
                 WriteLog(String.Format("duration: {0:0.000}s", (DateTime.Now - dStart).TotalSeconds), tpDebugPrintStyle.debugPrintDebug3);
                 WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
 
