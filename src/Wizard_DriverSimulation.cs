@@ -51,8 +51,7 @@ namespace WorkspaceAddin
          */
         public static string GetWizardInfo()
         {
-            string sInfo = "Create straton source code of existing \"programmed driver simulation\" projects automatically";
-            return sInfo;
+            return "Create straton source code of existing \"programmed driver simulation\" projects automatically";
         }
 
         /*
@@ -63,8 +62,7 @@ namespace WorkspaceAddin
          */
         public static string GetWizardCategory()
         {
-            string sCategory = "Variables";
-            return sCategory;
+            return "Variables";
         }
 
         /*
@@ -74,8 +72,7 @@ namespace WorkspaceAddin
          */
         public static bool IsZenOnWizard()
         {
-            bool bIsZenon = true;
-            return bIsZenon;
+            return true;
         }
 
         /*
@@ -85,8 +82,7 @@ namespace WorkspaceAddin
          */
         public static int GetWizardVersion()
         {
-            int iVersion = 2;
-            return iVersion;
+            return 2;
         }
         #endregion
 
@@ -162,7 +158,7 @@ namespace WorkspaceAddin
                 {
                     foreach (string p in filenames)
                     {
-                        zip.AddFile(System.IO.Compression.ZipStorer.Compression.Deflate, p, p.Remove(0, Path.Length + 0), "");
+                        zip.AddFile(System.IO.Compression.ZipStorer.Compression.Deflate, p, p.Remove(0, Path.Length), "");
                     }
                 }
             }
@@ -272,13 +268,13 @@ namespace WorkspaceAddin
                 if (lstProject.SelectedIndex != -1)
                 {
                     // create new cFilter object
-                    cFilter obj = new cFilter();
-                    obj.Command = txtSrc.Text;
-                    obj.Response = txtDst.Text;
-                    obj.Delay = 0;
+                    cFilter filter = new cFilter();
+                    filter.Command = txtSrc.Text;
+                    filter.Response = txtDst.Text;
+                    filter.Delay = 0;
 
                     // add Filter to filter list
-                    lstFilter.Items.Add(obj);
+                    lstFilter.Items.Add(filter);
 
                     // save filter settings
                     SaveFilter(((ListItemProject)lstProject.SelectedItem).FilterName);
@@ -528,14 +524,14 @@ namespace WorkspaceAddin
         /*
          * execute the simulation wizard run
          */
-        void SimWizRun(string ProjectPath, string TmpPath)
+        void SimWizRun(string ZipFile, string TmpPath)
         {
             try
             {
                 WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
                 WriteLog("extract straton zip-file", tpDebugPrintStyle.debugPrintDebug3);
                 DateTime dStart = DateTime.Now;
-                Unzip(ProjectPath, TmpPath);
+                Unzip(ZipFile, TmpPath);
                 WriteLog(String.Format("duration: {0:0.000}s", (DateTime.Now - dStart).TotalSeconds), tpDebugPrintStyle.debugPrintDebug3);
                 WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
 
@@ -613,7 +609,7 @@ namespace WorkspaceAddin
 
                 WriteLog("create project zip file", tpDebugPrintStyle.debugPrintDebug3);
                 dStart = DateTime.Now;
-                Zip(TmpPath, ProjectPath);
+                Zip(TmpPath, ZipFile);
                 WriteLog(String.Format("duration: {0:0.000}s", (DateTime.Now - dStart).TotalSeconds), tpDebugPrintStyle.debugPrintDebug3);
                 WriteLog("", tpDebugPrintStyle.debugPrintDebug3);
 
@@ -723,7 +719,7 @@ namespace WorkspaceAddin
          */
         private bool CreateStratProgram(List<StratonVariable> VarList, string ProjectPath)
         {
-            bool b = false;
+            bool bCodeCreated = false;
             string prg = string.Empty;
             string dcl = string.Empty;
 
@@ -740,7 +736,6 @@ namespace WorkspaceAddin
             dcl +=   "/V,L,UDINT(0)[0],0,HiStatus\n";
 
             string varRV = "";
-            TextWriter tw = null;
             try
             {
                 foreach (StratonVariable svar in VarList)
@@ -769,7 +764,7 @@ namespace WorkspaceAddin
 
                             if (sRef != null && CheckDatatype(svar) && CheckDatatype(sRef))
                             {
-                                string sAPPLY = "UDFB_" + sRef.Name.Replace(' ', '_');
+                                string sInstanceName = "UDFB_" + sRef.Name.Replace(' ', '_');
 
                                 prg += "\r\n";
                                 prg += "//----------------------------------------------------------------------------------\r\n";
@@ -782,27 +777,27 @@ namespace WorkspaceAddin
                                 prg += "\r\n";
                                 if (Convert.ToBoolean(zenonProject.Variables().Item(svar.Name).get_DynProperties("SBO")))
                                 {
-                                    dcl +=   string.Format("/V,L,SBONum(0)[0],0,{0}\r\n", sAPPLY);
-                                    prg += string.Format("	{0}(true, HiStatus, LoStatus, Time#10s, false);\r\n", sAPPLY);
+                                    dcl +=   string.Format("/V,L,SBONum(0)[0],0,{0}\r\n", sInstanceName);
+                                    prg += string.Format("	{0}(true, HiStatus, LoStatus, Time#10s, false);\r\n", sInstanceName);
                                 }
                                 else
                                 {
-                                    dcl +=   string.Format("/V,L,COTNum(0)[0],0,{0}\r\n", sAPPLY);
-                                    prg += string.Format("	{0}(HiStatus, LoStatus, false);\r\n", sAPPLY);
+                                    dcl +=   string.Format("/V,L,COTNum(0)[0],0,{0}\r\n", sInstanceName);
+                                    prg += string.Format("	{0}(HiStatus, LoStatus, false);\r\n", sInstanceName);
                                 }
 
                                 prg += "\r\n";
-                                prg += string.Format("	if {0}.AssignValue then\r\n", sAPPLY);
+                                prg += string.Format("	if {0}.AssignValue then\r\n", sInstanceName);
                                 prg += string.Format("		{{{0}}} := any_to_{1}({{{2}}});\r\n", sRef.Name, sRef.DataType, svar.Name);
                                 prg += string.Format("	end_if;\r\n");
 
                                 prg += "\r\n";
                                 prg += string.Format("	for i := 0 to 31 do\r\n");
-                                prg += string.Format("		vsiSetBit({{{0}}}, i, TestBit({1}.LoStatusOut, i));\r\n", svar.Name, sAPPLY);
-                                prg += string.Format("		vsiSetBit({{{0}}}, i+32, TestBit({1}.HiStatusOut, i));\r\n", svar.Name, sAPPLY);
+                                prg += string.Format("		vsiSetBit({{{0}}}, i, TestBit({1}.LoStatusOut, i));\r\n", svar.Name, sInstanceName);
+                                prg += string.Format("		vsiSetBit({{{0}}}, i+32, TestBit({1}.HiStatusOut, i));\r\n", svar.Name, sInstanceName);
                                 prg += string.Format("	end_for;\r\n");
 
-                                b = true;
+                                bCodeCreated = true;
                             }
                         }
                     }
@@ -814,12 +809,7 @@ namespace WorkspaceAddin
             {
                 WriteLog("ERROR: " + e.Message, tpDebugPrintStyle.debugPrintError | tpDebugPrintStyle.debugPrintDebug2);
             }
-            finally
-            {
-                if (tw != null)
-                    tw.Close();
-            }
-            return b;
+            return bCodeCreated;
         }
 
         /*
@@ -999,7 +989,7 @@ namespace WorkspaceAddin
         private List<StratonVariable> SearchVariables(string ProjectPath)
         {
             List<StratonVariable> VarList = new List<StratonVariable>();
-            StratonVariable m_oVar = null;
+            StratonVariable variable = null;
             string straton_project = ProjectPath + "\\appli.k5p";
 
             if (!File.Exists(straton_project))
@@ -1017,15 +1007,15 @@ namespace WorkspaceAddin
                 {
                     if (content.StartsWith("/V,G,"))
                     {
-                        m_oVar = new StratonVariable();
-                        m_oVar.Name = content.Substring(content.LastIndexOf(",") + 1);
-                        m_oVar.ArraySize = Convert.ToInt32(content.Substring(content.IndexOf("[") + 1, content.IndexOf("]") - (content.IndexOf("[") + 1)));
-                        m_oVar.DataType = content.Substring(5, content.IndexOf("(") - 5);
+                        variable = new StratonVariable();
+                        variable.Name = content.Substring(content.LastIndexOf(",") + 1);
+                        variable.ArraySize = Convert.ToInt32(content.Substring(content.IndexOf("[") + 1, content.IndexOf("]") - (content.IndexOf("[") + 1)));
+                        variable.DataType = content.Substring(5, content.IndexOf("(") - 5);
                     }
 
-                    if (content.StartsWith("/V,<1><syb>") && m_oVar != null)
+                    if (content.StartsWith("/V,<1><syb>") && variable != null)
                     {
-                        VarList.Add(m_oVar);
+                        VarList.Add(variable);
                     }
                 }
             }
@@ -1119,8 +1109,8 @@ namespace WorkspaceAddin
                 iDriver = zenonProject.Drivers().Item(i);
                 if (iDriver != null)
                 {
-                    object objDriverName = iDriver.get_DynProperties("DriverId");
-                    if (objDriverName.ToString().Equals(strId))
+                    object objDriverId = iDriver.get_DynProperties("DriverId");
+                    if (objDriverId.ToString().Equals(strId))
                     {
                         return iDriver;
                     }
@@ -1147,15 +1137,15 @@ namespace WorkspaceAddin
             try
             {
                 // parse items to generic list        
-                List<cFilter> obj = new List<cFilter>();
+                List<cFilter> filters = new List<cFilter>();
                 foreach (cFilter item in lstFilter.Items)
                 {
-                    obj.Add(item);
+                    filters.Add(item);
                 }
 
-                XmlSerializer oSerializer = new XmlSerializer(obj.GetType());
+                XmlSerializer oSerializer = new XmlSerializer(filters.GetType());
                 tw = new StreamWriter(FileName);
-                oSerializer.Serialize(tw, obj);
+                oSerializer.Serialize(tw, filters);
             }
             catch (Exception e)
             {
@@ -1180,13 +1170,13 @@ namespace WorkspaceAddin
             {
                 if (File.Exists(FileName))
                 {
-                    List<cFilter> obj = new List<cFilter>();
+                    List<cFilter> filters = new List<cFilter>();
 
-                    XmlSerializer oSerializer = new XmlSerializer(obj.GetType());
+                    XmlSerializer oSerializer = new XmlSerializer(filters.GetType());
                     tr = new StreamReader(FileName);
-                    obj = (List<cFilter>)oSerializer.Deserialize(tr);
+                    filters = (List<cFilter>)oSerializer.Deserialize(tr);
 
-                    foreach (cFilter item in obj)
+                    foreach (cFilter item in filters)
                     {
                         lstFilter.Items.Add(item);
                     }
