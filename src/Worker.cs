@@ -203,31 +203,31 @@ namespace WorkspaceAddin
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP4);                     //14
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP5);                    //15
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP5);                     //16
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var2);                          //17
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var3);                          //18
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var4);                          //19
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var5);                          //20
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var6);                          //21
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var7);                          //22
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var8);                          //23
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var9);                          //24
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var10);                         //25
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var11);                         //26
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP6);                    //17
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP6);                     //18
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP7);                    //19
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP7);                     //20
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP8);                    //21
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP8);                     //22
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP9);                    //23
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP9);                     //24
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP10);                   //25
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP10);                    //26
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.MaxUrcb);                       //27
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.StarTag);                       //28
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var12);                         //29
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var13);                         //30
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var14);                         //31
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var15);                         //32
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var16);                         //33
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var17);                         //34
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var18);                         //35
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var19);                         //36
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var20);                         //37
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var21);                         //38
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var22);                         //39
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var23);                         //40
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var24);                         //41
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.UsePreConfigTrOptions);         //29
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.UseRcbIdOrName);                //30
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.UseAuthentication);             //31
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.AuthenticationName);            //32
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.RedIpAdress);                   //33
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.RedIpPort);                     //34
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrDataChange);                  //35
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrQualityChange);               //36
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrDataUpdate);                  //37
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrIntegrity);                   //38
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrGenInterrogation);            //39
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.GetNameListOnDo);               //40
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.IntegrityPeriod);               //41
 
             #endregion this fields will be passed to configuration driver file
         }

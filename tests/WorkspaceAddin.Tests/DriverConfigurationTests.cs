@@ -139,7 +139,7 @@ public class DriverConfigurationTests : IDisposable
         Assert.Equal(Color.Gray, DriverNode("Spare").ForeColor);
         Assert.Empty(DriverNode("Spare").Nodes);
         ServerBlock block = Drivers["IEC850"].d_ServerBlock[connection.Name];
-        Assert.Equal(new[] { "500", "5000", "Feeder1" }, new[] { block.PollingRate, block.Var24, block.ServerName });
+        Assert.Equal(new[] { "500", "5000", "Feeder1" }, new[] { block.PollingRate, block.IntegrityPeriod, block.ServerName });
         Assert.Equal("1", Drivers["IEC850"].NumberOfConnections);
         Assert.False(Drivers["Spare"].hasDriverFile);
     }
