@@ -16,7 +16,7 @@ namespace WorkspaceAddin
         private Dictionary<String, ZenonDriver> d_zenonDrivers;
         private OpenFileDialog ofd;
         private NewDriver m_NewDriver;
-        public ConcreteSubject s;
+        public ConcreteSubject subject;
         public Progress m_Progress;
         private EditNetAdress m_EditNetAdress;
         private TreeNode nodeForContextMenu;
@@ -219,11 +219,11 @@ namespace WorkspaceAddin
             try
             {
                 Worker m_Woker = new Worker();
-                s = new ConcreteSubject();
+                subject = new ConcreteSubject();
                 m_Progress = new Progress();
                 // The observer is tied to the progress box, so every setSubjectStateAndNotify call
                 // appends its text there.
-                s.Attach(new ConcreteObserver(s, m_Progress.rtbProgress));
+                subject.Attach(new ConcreteObserver(subject, m_Progress.rtbProgress));
                 // The progress bar counts one step per driver. A failed driver does not increment
                 // it and logs an error line instead.
                 m_Progress.progressBar1.Maximum = d_zenonDrivers.Count;
@@ -232,7 +232,7 @@ namespace WorkspaceAddin
                 // This form closes before the loop runs. The drivers and the workspace are still
                 // held in fields, so the work goes on while only the progress window is visible.
                 Close();
-                setSubjectStateAndNotify(s, m_Progress, "Started: " + DateTime.Now + "\nUser: " + Environment.UserName);
+                setSubjectStateAndNotify(subject, m_Progress, "Started: " + DateTime.Now + "\nUser: " + Environment.UserName);
                 
                 foreach (KeyValuePair<String,ZenonDriver> p_config in d_zenonDrivers)
                 {
@@ -243,7 +243,7 @@ namespace WorkspaceAddin
                     }
                     else
                     {
-                        setSubjectStateAndNotify(s, m_Progress, "Error occured processing: " + p_config.Key + " please check log file!");
+                        setSubjectStateAndNotify(subject, m_Progress, "Error occured processing: " + p_config.Key + " please check log file!");
                     }
                 }
                 
@@ -251,7 +251,7 @@ namespace WorkspaceAddin
                 // drivers succeeded.
                 m_Progress.progressBar1.Value = 0;
 
-                setSubjectStateAndNotify(s, m_Progress, "Finished: " + DateTime.Now);
+                setSubjectStateAndNotify(subject, m_Progress, "Finished: " + DateTime.Now);
                 m_Progress.btnOk.Enabled = true;
 
                 Logger.getInstance().writeLog();
@@ -287,12 +287,12 @@ namespace WorkspaceAddin
             return false;
         }
 
-        public void setSubjectStateAndNotify(ConcreteSubject p_S, Progress p_Progress, string state)
+        public void setSubjectStateAndNotify(ConcreteSubject p_Subject, Progress p_Progress, string state)
         {
             try
             {
-                p_S.SubjectState = state;
-                p_S.Notify(p_Progress.rtbProgress);
+                p_Subject.SubjectState = state;
+                p_Subject.Notify(p_Progress.rtbProgress);
             }
             catch (Exception ex)
             {

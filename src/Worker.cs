@@ -108,7 +108,7 @@ namespace WorkspaceAddin
                         // The short sleeps around each notification pace the progress messages
                         // appended to the text box.
                         System.Threading.Thread.Sleep(10);
-                        m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.s, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", contains no connections, no changes made."));
+                        m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.subject, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", contains no connections, no changes made."));
                         System.Threading.Thread.Sleep(10);
                     }
                     else
@@ -152,7 +152,7 @@ namespace WorkspaceAddin
                 System.Threading.Thread.Sleep(10);
                 if (p_KvpServerBlock.Value.IsNewConnection)
                 {
-                    m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.s, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", connection added : " + p_KvpServerBlock.Value.ServerName));
+                    m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.subject, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", connection added : " + p_KvpServerBlock.Value.ServerName));
                 }
                 System.Threading.Thread.Sleep(10);
             }
@@ -170,7 +170,7 @@ namespace WorkspaceAddin
             zenonDrivers.CreateDriverEx(p_Kvp.Key, "IEC850", false);
             Logger.getInstance().AddEntryToLoggerDic(LoggerGroup.Message, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + " created!"));
             System.Threading.Thread.Sleep(10);
-            m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.s, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + " created"));
+            m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.subject, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + " created"));
             System.Threading.Thread.Sleep(10);
         }
         /// <summary>
