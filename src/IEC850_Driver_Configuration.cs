@@ -196,7 +196,7 @@ namespace WorkspaceAddin
                     Invoker.InvokeControlMethodCall<RichTextBox>(m_Progress.rtbProgress, "AppendText", new object[] { "Finished: " + DateTime.Now });
                     Logger.getInstance().writeLog();
                 }
-                else if (checkConfiguredDriversConnectionsExist())
+                else if (checkConfiguredDriversConnectionsMissing())
                 {
                     if (MessageBox.Show("The configuration contains drivers without connections assigned to them!\nCancel: reconfigure.\nOk: use current configuration.", "Attention", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
                     {
@@ -268,7 +268,7 @@ namespace WorkspaceAddin
         /// This returns true as soon as any newly added driver has no server blocks. Drivers loaded
         /// from the project are never checked.
         /// </summary>
-        private bool checkConfiguredDriversConnectionsExist()
+        private bool checkConfiguredDriversConnectionsMissing()
         {
             if (d_zenonDrivers == null)
             {

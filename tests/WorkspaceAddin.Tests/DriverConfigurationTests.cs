@@ -219,11 +219,11 @@ public class DriverConfigurationTests : IDisposable
     [Fact]
     public void OnlyANewDriverWithoutConnectionsAsksFirst()
     {
-        Assert.False((bool)Call("checkConfiguredDriversConnectionsExist"));
+        Assert.False((bool)Call("checkConfiguredDriversConnectionsMissing"));
         TreeNode bay2 = NewDriver("Bay2");
-        Assert.True((bool)Call("checkConfiguredDriversConnectionsExist"));
+        Assert.True((bool)Call("checkConfiguredDriversConnectionsMissing"));
         Drop(FileNode("192.168.1.10_Feeder1"), bay2);
-        Assert.False((bool)Call("checkConfiguredDriversConnectionsExist"));
+        Assert.False((bool)Call("checkConfiguredDriversConnectionsMissing"));
     }
 
     [Fact]
