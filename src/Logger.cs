@@ -30,7 +30,7 @@ public class Logger
         return logger;
     }
 
-    public void AddEntryToLoggerDic(LoggerGroup loggerGroup, string ex)
+    public void AddEntryToLoggerDic(LoggerGroup loggerGroup, string entry)
     {
         try
         {
@@ -45,20 +45,20 @@ public class Logger
             {
                 dicLogger.Add(loggerGroup, new ArrayList());
             }
-            ArrayList arrGroupExceptions;
+            ArrayList arrGroupEntries;
             // The key was added above if it was missing, so the list is never null here.
-            dicLogger.TryGetValue(loggerGroup, out arrGroupExceptions);
+            dicLogger.TryGetValue(loggerGroup, out arrGroupEntries);
 
             //if array doesn't already contains message, it gets added.
-            if (!arrGroupExceptions.Contains(ex))
+            if (!arrGroupEntries.Contains(entry))
             {
-                arrGroupExceptions.Add(ex);    
+                arrGroupEntries.Add(entry);    
             }  
         }
-        catch (Exception ex2)
+        catch (Exception ex)
         {
-            // Rethrowing with throw ex2 resets the exception's stack trace to this line.
-            throw ex2;
+            // Rethrowing with throw ex resets the exception's stack trace to this line.
+            throw ex;
         }
 
     }
