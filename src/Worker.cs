@@ -70,7 +70,6 @@ namespace WorkspaceAddin
         /// </summary>
         public bool WriteDriverConfigToFile(KeyValuePair<string, ZenonDriver> p_Kvp, string configFilePath, IEC850_Driver_Configuration m_IEC850_Driver_Configuration)
         {
-            bool result = true;
             try
             {
                 // The connection writer works through this second instance, not through the
@@ -124,7 +123,7 @@ namespace WorkspaceAddin
                 Logger.getInstance().AddEntryToLoggerDic(LoggerGroup.Exception, (System.DateTime.Now.ToShortTimeString() + ":" + ex.Message + " in: WriteDriverConfigToFile()"));
                 return false;
             }
-            return result;
+            return true;
         }
 
         /// <summary>
