@@ -70,7 +70,6 @@ namespace WorkspaceAddin
         /// </summary>
         public bool WriteDriverConfigToFile(KeyValuePair<string, ZenonDriver> p_Kvp, string configFilePath, IEC850_Driver_Configuration m_IEC850_Driver_Configuration)
         {
-            bool result = true;
             try
             {
                 // The connection writer works through this second instance, not through the
@@ -108,7 +107,7 @@ namespace WorkspaceAddin
                         // The short sleeps around each notification pace the progress messages
                         // appended to the text box.
                         System.Threading.Thread.Sleep(10);
-                        m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.s, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", contains no connections, no changes made."));
+                        m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.subject, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", contains no connections, no changes made."));
                         System.Threading.Thread.Sleep(10);
                     }
                     else
@@ -124,7 +123,7 @@ namespace WorkspaceAddin
                 Logger.getInstance().AddEntryToLoggerDic(LoggerGroup.Exception, (System.DateTime.Now.ToShortTimeString() + ":" + ex.Message + " in: WriteDriverConfigToFile()"));
                 return false;
             }
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -152,7 +151,7 @@ namespace WorkspaceAddin
                 System.Threading.Thread.Sleep(10);
                 if (p_KvpServerBlock.Value.IsNewConnection)
                 {
-                    m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.s, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", connection added : " + p_KvpServerBlock.Value.ServerName));
+                    m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.subject, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + ", connection added : " + p_KvpServerBlock.Value.ServerName));
                 }
                 System.Threading.Thread.Sleep(10);
             }
@@ -170,7 +169,7 @@ namespace WorkspaceAddin
             zenonDrivers.CreateDriverEx(p_Kvp.Key, "IEC850", false);
             Logger.getInstance().AddEntryToLoggerDic(LoggerGroup.Message, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + " created!"));
             System.Threading.Thread.Sleep(10);
-            m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.s, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + " created"));
+            m_IEC850_Driver_Configuration.setSubjectStateAndNotify(m_IEC850_Driver_Configuration.subject, m_IEC850_Driver_Configuration.m_Progress, (System.DateTime.Now.ToShortTimeString() + " Driver: " + p_Kvp.Key + " created"));
             System.Threading.Thread.Sleep(10);
         }
         /// <summary>
@@ -203,31 +202,31 @@ namespace WorkspaceAddin
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP4);                     //14
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP5);                    //15
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP5);                     //16
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var2);                          //17
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var3);                          //18
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var4);                          //19
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var5);                          //20
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var6);                          //21
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var7);                          //22
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var8);                          //23
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var9);                          //24
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var10);                         //25
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var11);                         //26
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP6);                    //17
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP6);                     //18
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP7);                    //19
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP7);                     //20
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP8);                    //21
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP8);                     //22
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP9);                    //23
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP9);                     //24
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CallingAP10);                   //25
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.CalledAP10);                    //26
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.MaxUrcb);                       //27
             p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.StarTag);                       //28
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var12);                         //29
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var13);                         //30
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var14);                         //31
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var15);                         //32
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var16);                         //33
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var17);                         //34
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var18);                         //35
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var19);                         //36
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var20);                         //37
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var21);                         //38
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var22);                         //39
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var23);                         //40
-            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.Var24);                         //41
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.UsePreConfigTrOptions);         //29
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.UseRcbIdOrName);                //30
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.UseAuthentication);             //31
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.AuthenticationName);            //32
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.RedIpAdress);                   //33
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.RedIpPort);                     //34
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrDataChange);                  //35
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrQualityChange);               //36
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrDataUpdate);                  //37
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrIntegrity);                   //38
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.TrGenInterrogation);            //39
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.GetNameListOnDo);               //40
+            p_DriverConfigTxtWriter.WriteLine(m_ServerBlock.IntegrityPeriod);               //41
 
             #endregion this fields will be passed to configuration driver file
         }

@@ -139,7 +139,7 @@ public class DriverConfigurationTests : IDisposable
         Assert.Equal(Color.Gray, DriverNode("Spare").ForeColor);
         Assert.Empty(DriverNode("Spare").Nodes);
         ServerBlock block = Drivers["IEC850"].d_ServerBlock[connection.Name];
-        Assert.Equal(new[] { "500", "5000", "Feeder1" }, new[] { block.PollingRate, block.Var24, block.ServerName });
+        Assert.Equal(new[] { "500", "5000", "Feeder1" }, new[] { block.PollingRate, block.IntegrityPeriod, block.ServerName });
         Assert.Equal("1", Drivers["IEC850"].NumberOfConnections);
         Assert.False(Drivers["Spare"].hasDriverFile);
     }
@@ -219,11 +219,11 @@ public class DriverConfigurationTests : IDisposable
     [Fact]
     public void OnlyANewDriverWithoutConnectionsAsksFirst()
     {
-        Assert.False((bool)Call("checkConfiguredDriversConnectionsExist"));
+        Assert.False((bool)Call("checkConfiguredDriversConnectionsMissing"));
         TreeNode bay2 = NewDriver("Bay2");
-        Assert.True((bool)Call("checkConfiguredDriversConnectionsExist"));
+        Assert.True((bool)Call("checkConfiguredDriversConnectionsMissing"));
         Drop(FileNode("192.168.1.10_Feeder1"), bay2);
-        Assert.False((bool)Call("checkConfiguredDriversConnectionsExist"));
+        Assert.False((bool)Call("checkConfiguredDriversConnectionsMissing"));
     }
 
     [Fact]
