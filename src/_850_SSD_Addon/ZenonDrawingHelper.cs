@@ -389,14 +389,9 @@ namespace WorkspaceAddin._850_SSD_Addon
 
         public DrawingCostPrediction calculateCostVertical(int pPredictedMiddle,int pStartX, int pStartY, int pEndX, int pEndY, string pCNode)
         {
-            int tmpStartX = pStartX;
-            int tmpStartY = pStartY;
-            int tmpEndX = pEndX;
-            int tmpEndY = pEndY;
-
-            int cost1 = CalculateVerticalFirst(pPredictedMiddle, tmpStartX, tmpStartY, tmpEndX, tmpEndY, pCNode);
-            int cost2 = CalculateHorizontalFirst(pPredictedMiddle, tmpStartX, tmpStartY, tmpEndX, tmpEndY, pCNode);
-            int cost3 = CalculateIntermediateV(pPredictedMiddle, pStartX, tmpStartY, pEndX, tmpEndY, pCNode);
+            int cost1 = CalculateVerticalFirst(pPredictedMiddle, pStartX, pStartY, pEndX, pEndY, pCNode);
+            int cost2 = CalculateHorizontalFirst(pPredictedMiddle, pStartX, pStartY, pEndX, pEndY, pCNode);
+            int cost3 = CalculateIntermediateV(pPredictedMiddle, pStartX, pStartY, pEndX, pEndY, pCNode);
 
             if (cost1 <= cost2 && cost1 <= cost3 && cost1 <= expensive)
                 return DrawingCostPrediction.VerticalFirst;
