@@ -110,28 +110,28 @@ namespace WorkspaceAddin._850_SSD_Addon
             {
                 // Size is in units of factor, e.g. scaling 2 with factor 20 places the middle 20
                 // to the right of AbsoluteX.
-                return this.AbsoluteX + (int)XScaling*factor/2;
+                return this.AbsoluteX + XScaling*factor/2;
             }
         }
         public int AbsoluteMiddleY
         {
             get
             {
-                return this.AbsoluteY + (int)YScaling * factor/2;
+                return this.AbsoluteY + YScaling * factor/2;
             }
         }
         public int AbsoluteEndX
         {
             get
             {
-                return AbsoluteX + (int)XScaling * factor;
+                return AbsoluteX + XScaling * factor;
             }
         }
         public int AbsoluteEndY
         {
             get
             {
-                return AbsoluteY + (int)YScaling * factor;
+                return AbsoluteY + YScaling * factor;
             }
         }
         private string voltageLevelName { get; set; }

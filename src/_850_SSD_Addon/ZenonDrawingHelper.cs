@@ -132,7 +132,7 @@ namespace WorkspaceAddin._850_SSD_Addon
             if (pNode.GetType() == typeof(ConductingEquipment))
             {                
                 ConductingEquipment conEq = pNode as ConductingEquipment;
-                tempElement = screen.InsertSymbol(conEq.SymbolOrientation.ToString(), "", true);
+                tempElement = screen.InsertSymbol(conEq.SymbolOrientation, "", true);
             }
             else if (pNode.GetType() == typeof(PowerTransformer))
             {
