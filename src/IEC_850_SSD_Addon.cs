@@ -136,12 +136,9 @@ namespace WorkspaceAddin
             //symbol TreeView Icon
 
             ImageList tImgList = new ImageList();
-            System.Drawing.Image img1 = global::WorkspaceAddin.Properties.Resources.error;
-            tImgList.Images.Add("error", img1);
-            System.Drawing.Image img2 = global::WorkspaceAddin.Properties.Resources.check;
-            tImgList.Images.Add("check", img2);
-            System.Drawing.Image img3 = global::WorkspaceAddin.Properties.Resources.warning;
-            tImgList.Images.Add("warning", img3);
+            tImgList.Images.Add("error", global::WorkspaceAddin.Properties.Resources.error);
+            tImgList.Images.Add("check", global::WorkspaceAddin.Properties.Resources.check);
+            tImgList.Images.Add("warning", global::WorkspaceAddin.Properties.Resources.warning);
 
             trvSymbols.ImageList = tImgList;
 
