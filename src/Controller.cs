@@ -610,22 +610,13 @@ namespace WorkspaceAddin
         {
             
 
-            double avgY = tes.Average(item => item.AbsoluteY);
             minX = tes.Min(item => item.AbsoluteX);
             maxX = tes.Max(item => item.AbsoluteEndX);
-
-
-            double avgX = tes.Average(item => item.AbsoluteX);
-            double minY = tes.Min(item => item.AbsoluteY);
-            double maxY = tes.Max(item => item.AbsoluteEndY);
 
 
             // get the terminals up or down
             downTerminals = tes.Where(item => item.TerminalDirection == _850_SSD_Addon.Direction.Down).ToList();
             upTerminals = tes.Where(item => item.TerminalDirection == _850_SSD_Addon.Direction.Up).ToList();
-
-
-            List<_850_SSD_Addon.Terminal> rlTerminals = tes.Where(item => item.TerminalDirection == _850_SSD_Addon.Direction.Left || item.TerminalDirection == _850_SSD_Addon.Direction.Right).ToList();
         }
 
         private void coverConflictsOnBar(int horizontalBarY,  List<int> XPointCollection, string connectivityNode, _850_SSD_Addon.ConductingEquipment ce, ref int positionX, int positionY, ref _850_SSD_Addon.LineV currentV)

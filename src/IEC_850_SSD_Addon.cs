@@ -178,8 +178,6 @@ namespace WorkspaceAddin
             {
                 string sMsg = "The project " + myZenWork.ActiveDocument.Name + " is a multi-user project." + Environment.NewLine + Environment.NewLine;
 
-                Dictionary<Module, bool> moduleCheckContainer = new Dictionary<Module, bool>();
-
                 List<Module> ModulesToCheck = new List<Module>
                 {
                     Module.Screens
@@ -653,7 +651,6 @@ namespace WorkspaceAddin
                 bWorker.CancelAsync();
             }
             Controller.DisposeInstance();
-            var lSettings = new IEC_850_SSD_Addon_Settings();
         }
 
         #region MultiUserCheck
