@@ -7,7 +7,7 @@ namespace WorkspaceAddin._850_SSD_Addon
         public string lnClass = string.Empty;
         public string lnInst = string.Empty;
         public string prefix = string.Empty;
-        public string idInst = string.Empty;
+        public string ldInst = string.Empty;
         public string iedName = string.Empty;
         public string lnType = string.Empty;
 
