@@ -43,11 +43,11 @@ namespace WorkspaceAddin._850_SSD_Addon
                     { 
                     usrScalingFactor uScalingFactor = new usrScalingFactor();
                     uScalingFactor.LabelText = type.ToString();
-                    IEC_850_SSD_Addon_Settings ledSettings = new IEC_850_SSD_Addon_Settings();
+                    IEC_850_SSD_Addon_Settings scalingSettings = new IEC_850_SSD_Addon_Settings();
                     // Throws when a setting is missing or not an integer, so construction and
                     // GetInstance fail.
-                    uScalingFactor.XScaling = int.Parse(ledSettings[type.ToXAccesor()].ToString());
-                    uScalingFactor.YScaling = int.Parse(ledSettings[type.ToYAccesor()].ToString());
+                    uScalingFactor.XScaling = int.Parse(scalingSettings[type.ToXAccesor()].ToString());
+                    uScalingFactor.YScaling = int.Parse(scalingSettings[type.ToYAccesor()].ToString());
                     scalingControls.Add(uScalingFactor);
                   }
             }
