@@ -200,14 +200,14 @@ namespace WorkspaceAddin._850_SSD_Addon
             if (bay.IsBar)
                 return;
 
-            IEC_850_SSD_Addon_Settings ss = new IEC_850_SSD_Addon_Settings();
-            isBayTextUp = ss.IsBayTextUp;
+            IEC_850_SSD_Addon_Settings settings = new IEC_850_SSD_Addon_Settings();
+            isBayTextUp = settings.IsBayTextUp;
 
             setSymbolText(textElement, bay.FullName);
 
             // The width grows with the name length, in steps of three characters because of
             // integer division. Example: a name of 10 characters with Ratio 12 gives 12*3 = 36.
-            textElement.Width = ss.Ratio * (bay.FullName.Length / 3);
+            textElement.Width = settings.Ratio * (bay.FullName.Length / 3);
             if (isBayTextUp)
             {
                 textElement.Bottom = bay.AbsoluteY;
