@@ -136,12 +136,9 @@ namespace WorkspaceAddin
             //symbol TreeView Icon
 
             ImageList tImgList = new ImageList();
-            System.Drawing.Image img1 = global::WorkspaceAddin.Properties.Resources.error;
-            tImgList.Images.Add("error", img1);
-            System.Drawing.Image img2 = global::WorkspaceAddin.Properties.Resources.check;
-            tImgList.Images.Add("check", img2);
-            System.Drawing.Image img3 = global::WorkspaceAddin.Properties.Resources.warning;
-            tImgList.Images.Add("warning", img3);
+            tImgList.Images.Add("error", global::WorkspaceAddin.Properties.Resources.error);
+            tImgList.Images.Add("check", global::WorkspaceAddin.Properties.Resources.check);
+            tImgList.Images.Add("warning", global::WorkspaceAddin.Properties.Resources.warning);
 
             trvSymbols.ImageList = tImgList;
 
@@ -180,8 +177,6 @@ namespace WorkspaceAddin
             if ((bool)myZenWork.ActiveDocument.get_DynProperties("MultiUser"))
             {
                 string sMsg = "The project " + myZenWork.ActiveDocument.Name + " is a multi-user project." + Environment.NewLine + Environment.NewLine;
-
-                Dictionary<Module, bool> moduleCheckContainer = new Dictionary<Module, bool>();
 
                 List<Module> ModulesToCheck = new List<Module>
                 {
@@ -656,7 +651,6 @@ namespace WorkspaceAddin
                 bWorker.CancelAsync();
             }
             Controller.DisposeInstance();
-            var lSettings = new IEC_850_SSD_Addon_Settings();
         }
 
         #region MultiUserCheck

@@ -132,7 +132,7 @@ namespace WorkspaceAddin._850_SSD_Addon
             if (pNode.GetType() == typeof(ConductingEquipment))
             {                
                 ConductingEquipment conEq = pNode as ConductingEquipment;
-                tempElement = screen.InsertSymbol(conEq.SymbolOrientation.ToString(), "", true);
+                tempElement = screen.InsertSymbol(conEq.SymbolOrientation, "", true);
             }
             else if (pNode.GetType() == typeof(PowerTransformer))
             {
@@ -200,14 +200,14 @@ namespace WorkspaceAddin._850_SSD_Addon
             if (bay.IsBar)
                 return;
 
-            IEC_850_SSD_Addon_Settings ss = new IEC_850_SSD_Addon_Settings();
-            isBayTextUp = ss.IsBayTextUp;
+            IEC_850_SSD_Addon_Settings settings = new IEC_850_SSD_Addon_Settings();
+            isBayTextUp = settings.IsBayTextUp;
 
             setSymbolText(textElement, bay.FullName);
 
             // The width grows with the name length, in steps of three characters because of
             // integer division. Example: a name of 10 characters with Ratio 12 gives 12*3 = 36.
-            textElement.Width = ss.Ratio * (bay.FullName.Length / 3);
+            textElement.Width = settings.Ratio * (bay.FullName.Length / 3);
             if (isBayTextUp)
             {
                 textElement.Bottom = bay.AbsoluteY;
@@ -389,14 +389,9 @@ namespace WorkspaceAddin._850_SSD_Addon
 
         public DrawingCostPrediction calculateCostVertical(int pPredictedMiddle,int pStartX, int pStartY, int pEndX, int pEndY, string pCNode)
         {
-            int tmpStartX = pStartX;
-            int tmpStartY = pStartY;
-            int tmpEndX = pEndX;
-            int tmpEndY = pEndY;
-
-            int cost1 = CalculateVerticalFirst(pPredictedMiddle, tmpStartX, tmpStartY, tmpEndX, tmpEndY, pCNode);
-            int cost2 = CalculateHorizontalFirst(pPredictedMiddle, tmpStartX, tmpStartY, tmpEndX, tmpEndY, pCNode);
-            int cost3 = CalculateIntermediateV(pPredictedMiddle, pStartX, tmpStartY, pEndX, tmpEndY, pCNode);
+            int cost1 = CalculateVerticalFirst(pPredictedMiddle, pStartX, pStartY, pEndX, pEndY, pCNode);
+            int cost2 = CalculateHorizontalFirst(pPredictedMiddle, pStartX, pStartY, pEndX, pEndY, pCNode);
+            int cost3 = CalculateIntermediateV(pPredictedMiddle, pStartX, pStartY, pEndX, pEndY, pCNode);
 
             if (cost1 <= cost2 && cost1 <= cost3 && cost1 <= expensive)
                 return DrawingCostPrediction.VerticalFirst;
