@@ -23,14 +23,14 @@ namespace WorkspaceAddin.IEC61850Addon.ViewControl
         /// </summary>
         public static void InsertAllConnections(ModelBase target)
         {
-            var l = (from item in Data.Data.Instance.FlatscdData where item.Value is Connection select item.Value).ToList();            
-            Data.Data.Instance.InsertItems(l, target);
+            var connections = (from item in Data.Data.Instance.FlatscdData where item.Value is Connection select item.Value).ToList();            
+            Data.Data.Instance.InsertItems(connections, target);
         }
         public static void InsertData(ArrayList selectedNodes, TreeNode targetNode)
         {
-            var v2 = Data.Data.Instance.GetItemByGuid(targetNode);
-            var v1 = Data.Data.Instance.GetListByGuid(selectedNodes.ToArray());
-            Data.Data.Instance.InsertItems(v1, v2);
+            var targetItem = Data.Data.Instance.GetItemByGuid(targetNode);
+            var selectedItems = Data.Data.Instance.GetListByGuid(selectedNodes.ToArray());
+            Data.Data.Instance.InsertItems(selectedItems, targetItem);
 
         }
 
@@ -43,17 +43,17 @@ namespace WorkspaceAddin.IEC61850Addon.ViewControl
             try
             {
                 
-                var v2 = Data.Data.Instance.GetItemByGuid(targetNode);
-                var v1 = Data.Data.Instance.GetListByGuid((selectedNodes.ToArray()));
+                var targetItem = Data.Data.Instance.GetItemByGuid(targetNode);
+                var selectedItems = Data.Data.Instance.GetListByGuid((selectedNodes.ToArray()));
                 // All returns true for an empty selection, which then takes the NewReport branch.
-                bool checkForNewReport = v1.All(item => item.GetType() == typeof(NewReport));
+                bool checkForNewReport = selectedItems.All(item => item.GetType() == typeof(NewReport));
                 if (checkForNewReport)
                 {
-                    return v2.GetType() == typeof(NewReport) || v2.GetType() == typeof(Host);
+                    return targetItem.GetType() == typeof(NewReport) || targetItem.GetType() == typeof(Host);
                 }
                 else
                 {
-                    return v2.GetType() == typeof(Driver);
+                    return targetItem.GetType() == typeof(Driver);
                 }
                
             }
