@@ -341,24 +341,24 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             if (da.name == "t") return;
             if (da.fc == fcda.fc)
             {
-                var x = new RepVariable();
+                var variable = new RepVariable();
                 if (!string.IsNullOrEmpty(da.type))
                 {
                     var daList = Data.Data.Instance.DaTypes.Where(item=>item.id==da.type).ToList();
                     // A type with no known DA type gets one variable for the whole attribute.
                     if(daList.Count==0)
                     {
-                        CreateOneVAr(Parent.Parent.Parent.identification, Parent.Parent.ServerName, Parent.Parent.NetAdress, variales, preset,fcda, da, x);
+                        CreateOneVAr(Parent.Parent.Parent.identification, Parent.Parent.ServerName, Parent.Parent.NetAdress, variales, preset,fcda, da, variable);
                         return;
                     }
                     foreach (var bda in daList[0].BDAs)
                     {
-                        x=CreateBDAVariables(preset, variales, fcda, da, bda);
+                        variable=CreateBDAVariables(preset, variales, fcda, da, bda);
                     }
                 }
                 else
                 {
-                    CreateOneVAr(Parent.Parent.Parent.identification, Parent.Parent.ServerName, Parent.Parent.NetAdress, variales, preset, fcda, da, x);
+                    CreateOneVAr(Parent.Parent.Parent.identification, Parent.Parent.ServerName, Parent.Parent.NetAdress, variales, preset, fcda, da, variable);
                 }
             }
         }
