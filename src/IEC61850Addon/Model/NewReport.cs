@@ -369,9 +369,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             // Basic types not in the LookUp map fall back to "UDINT".
             if (Data.Data.Instance.LookUp.ContainsKey(bda.bType))
             {
-                string debugType;
-                Data.Data.Instance.LookUp.TryGetValue(bda.bType, out debugType);
-                variable.DataType = debugType;
+                string dataType;
+                Data.Data.Instance.LookUp.TryGetValue(bda.bType, out dataType);
+                variable.DataType = dataType;
             }
             else
             {
@@ -408,9 +408,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
         {
             if (Data.Data.Instance.LookUp.ContainsKey(da.bType))
             {
-                string debugType;
-                Data.Data.Instance.LookUp.TryGetValue(da.bType, out debugType);
-                variable.DataType = debugType;
+                string dataType;
+                Data.Data.Instance.LookUp.TryGetValue(da.bType, out dataType);
+                variable.DataType = dataType;
             }
             else
             {
