@@ -150,17 +150,17 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             // Reversing puts the lowest bit first so that index 0 lines up with the first
             // property. A negative number gives 32 characters, more than the 16 properties, and
             // the loop then goes past the end of the array.
-            string ss = Reverse(Convert.ToString(optional, 2));
-          Debug.Print(ss);
+            string binString = Reverse(Convert.ToString(optional, 2));
+          Debug.Print(binString);
           // This relies on reflection returning properties in declaration order; reordering or
           // adding a property shifts every bit.
           var optFields = this.GetType().GetProperties();
 
-          int ii = 0;
-          foreach (char b in ss.ToCharArray())
+          int index = 0;
+          foreach (char b in binString.ToCharArray())
           {
-             optFields[ii].SetValue(this, CharConvert(b), null);
-             ii++;
+             optFields[index].SetValue(this, CharConvert(b), null);
+             index++;
           }
       }
 
