@@ -583,19 +583,19 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 TreeNode drive = new TreeNode();
                 drive.Tag = connection.GUID;
                 drive.Text = connection.VisibleName();
-                foreach (var conn in connection.GetReports())
+                foreach (var report in connection.GetReports())
                 {
                     TreeNode newreport = new TreeNode();
-                    newreport.Tag = conn.GUID;
-                    newreport.Text = conn.GetReportName();
-                    foreach (var client in conn.clients)
+                    newreport.Tag = report.GUID;
+                    newreport.Text = report.GetReportName();
+                    foreach (var client in report.clients)
                     {
                         TreeNode newclient = new TreeNode();
                         newclient.Text = client.iedName;
                         newreport.Nodes.Add(newclient);
                     }
                     // Reports whose name already exists in the flat config are shown in gray.
-                    if (Data.Data.Instance.FlatConfig.Any(item => item.Value.VisibleName() == conn.GetReportName()))
+                    if (Data.Data.Instance.FlatConfig.Any(item => item.Value.VisibleName() == report.GetReportName()))
                     {
                         newreport.ForeColor = System.Drawing.Color.Gray;
 
