@@ -447,16 +447,16 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 // and fill.
                 if (Bounds.Any(item => item.Bounds.IntersectsWith(rect)))
                 {
-                    var nodenames = Bounds.Where(item => item.Bounds.IntersectsWith(rect)).ToList();
+                    var nodesAtCursor = Bounds.Where(item => item.Bounds.IntersectsWith(rect)).ToList();
 
 
-                    TreeNode target = nodenames[0];
-                    if (nodenames.Count != 1)
+                    TreeNode target = nodesAtCursor[0];
+                    if (nodesAtCursor.Count != 1)
                     {
                         // When several nodes overlap the cursor, the one closest to the root, with
                         // the smallest Level, is taken. This keeps the choice the same as the one
                         // QueryFeedBack validates.
-                        target = nodenames.First(item => item.Level == nodenames.Min(nitem => nitem.Level));
+                        target = nodesAtCursor.First(item => item.Level == nodesAtCursor.Min(nitem => nitem.Level));
                     }
 
                     var droptarget = target;
@@ -629,14 +629,14 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 {
 
                     this.drag = selectedNodes;
-                    var nodenames =  Bounds.Where(item => item.Bounds.IntersectsWith(rect)).ToList();
+                    var nodesAtCursor =  Bounds.Where(item => item.Bounds.IntersectsWith(rect)).ToList();
                         
 
-                        TreeNode target = nodenames[0];
-                    if (nodenames.Count != 1)
+                        TreeNode target = nodesAtCursor[0];
+                    if (nodesAtCursor.Count != 1)
                     {
                         // Same rule as in DragLeave: on overlap, the shallowest node wins.
-                        target = nodenames.First(item => item.Level == nodenames.Min(nitem => nitem.Level));
+                        target = nodesAtCursor.First(item => item.Level == nodesAtCursor.Min(nitem => nitem.Level));
                     }
 
                     return ViewModelObserver.ValidateDrop(selectedNodes, target);
