@@ -24,7 +24,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
         private bool DragMove;
         private ArrayList drag;
         private bool revoke = false;
-        private Timer t = new Timer();
+        private Timer refillTimer = new Timer();
 
         #endregion Private Fields
 
@@ -126,7 +126,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             
             Data.Data.Instance.DataChanged += new Data.Data.OnDataChanged(Instance_DataChanged);
             this.KeyDown += new KeyEventHandler(TreeViewDrag_KeyDown1);
-            t.Tick += new EventHandler(T_Tick);
+            refillTimer.Tick += new EventHandler(RefillTimer_Tick);
         }
         
         void TreeViewDrag_KeyDown1(object sender, KeyEventArgs e)
@@ -231,10 +231,10 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
         /// Single-shot refill: the timer stops after its first tick, so each rename triggers
         /// exactly one rebuild.
         /// </summary>
-        void T_Tick(object sender, EventArgs e)
+        void RefillTimer_Tick(object sender, EventArgs e)
         {
             FillConfig();
-            t.Stop();
+            refillTimer.Stop();
         }
 
         void TreeViewDrag_Validating(object sender, System.ComponentModel.CancelEventArgs e)
@@ -269,10 +269,10 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                     // FillConfig runs after this label-edit handler has returned rather than
                     // inside it.
                     Nodes.Remove(e.Node);
-                    t = new Timer();
-                    t.Interval = 10;
-                    t.Tick += new EventHandler(T_Tick);
-                    t.Start();
+                    refillTimer = new Timer();
+                    refillTimer.Interval = 10;
+                    refillTimer.Tick += new EventHandler(RefillTimer_Tick);
+                    refillTimer.Start();
                     this.LabelEdit = false;
                     System.Diagnostics.Debug.Print("end apply");
                 }
@@ -292,10 +292,10 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                     System.Diagnostics.Debug.Print("apply");
                     (edit as Host).HostName = e.Label;
                     Nodes.Remove(e.Node);
-                    t = new Timer();
-                    t.Interval = 10;
-                    t.Tick += new EventHandler(T_Tick);
-                    t.Start();
+                    refillTimer = new Timer();
+                    refillTimer.Interval = 10;
+                    refillTimer.Tick += new EventHandler(RefillTimer_Tick);
+                    refillTimer.Start();
                     this.LabelEdit = false;
                 }
             }
