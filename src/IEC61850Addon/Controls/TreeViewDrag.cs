@@ -375,12 +375,12 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
         /// <summary>
         /// Fills the type of control with it's data to dictionary
         /// </summary>
-        private void FillExtensionDict()
+        private void FillExpansionDict()
         {
             // The key is Tag plus Text because a "Reports" node carries its connection's GUID as
             // Tag, so the Tag alone is not unique. ToDictionary throws if two nodes still produce
             // the same key.
-            NodeisExtended = giveMeAllNodes().
+            NodeIsExpanded = giveMeAllNodes().
                 ToDictionary(item => item.Tag.ToString() + item.Text, item => item.IsExpanded);
         }
 
@@ -388,10 +388,10 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
         /// <summary>
         /// Applys the node type from the dictionary to the current control
         /// </summary>
-        private void ApplyExtensionDict()
+        private void ApplyExpansionDict()
         {
             var nodeList = giveMeAllNodes();
-            foreach (var kvp in NodeisExtended)
+            foreach (var kvp in NodeIsExpanded)
             {
                 try
                 {
@@ -494,7 +494,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             this.LabelEdit = false;
             // Expansion state has to be captured before Nodes.Clear, because the rebuilt nodes are
             // new objects and are matched back by key.
-            FillExtensionDict();
+            FillExpansionDict();
             this.Nodes.Clear();
             m_coll = new ArrayList();
             if (SingleSelect != null)
@@ -548,7 +548,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
 
                 this.Nodes.Add(drive);
             }
-            ApplyExtensionDict();
+            ApplyExpansionDict();
             this.Update();
             this.UpdateBounds();
             ResetBounds();
@@ -682,7 +682,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 m_firstNode = e.Node;
         }
 
-         private Dictionary<string, bool> NodeisExtended = new Dictionary<string, bool>();
+         private Dictionary<string, bool> NodeIsExpanded = new Dictionary<string, bool>();
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
