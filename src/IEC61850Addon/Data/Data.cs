@@ -251,10 +251,10 @@ namespace WorkspaceAddin.IEC61850Addon.Data
 		  var scdReports = FlatscdData.Where(item => item.Value.GetType() == typeof(NewReport)).Select(item=>item.Value).ToList(); 
       if (scdReports.Any(item=> item.VisibleName().StartsWith(report.VisibleName())))
           {
-         ModelBase HasDataSet = scdReports.First(item => item.VisibleName().StartsWith(report.VisibleName()));
-              if (HasDataSet is NewReport)
+         ModelBase matchingReport = scdReports.First(item => item.VisibleName().StartsWith(report.VisibleName()));
+              if (matchingReport is NewReport)
               {
-                  return (HasDataSet as NewReport).DataSetName;
+                  return (matchingReport as NewReport).DataSetName;
               }
 		  }
 		  return string.Empty; 
