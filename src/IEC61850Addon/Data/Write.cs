@@ -21,10 +21,10 @@ namespace WorkspaceAddin.IEC61850Addon.Data
 
 
 
-            var textFileD = new FileInfo(Path.Combine(projectPath, fileName));
-            if (textFileD.Exists)
+            var textFile = new FileInfo(Path.Combine(projectPath, fileName));
+            if (textFile.Exists)
             {
-                textFileD.Delete();
+                textFile.Delete();
             }
 
             var zonaccess = new zenonAccess(wsp.ActiveDocument);
