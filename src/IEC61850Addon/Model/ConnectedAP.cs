@@ -46,7 +46,7 @@ namespace WorkspaceAddin.IEC61850Addon.Model
                         qualifiers.Add(splittedInts[3]);
                         return qualifiers;
                     }
-                    catch (Exception mm)
+                    catch (Exception)
                     {
                         // A title that cannot be parsed falls back to 1.1.999.1.1.
                         return "1.1.999.1.1".Split('.').ToList();
@@ -97,7 +97,7 @@ namespace WorkspaceAddin.IEC61850Addon.Model
                     }
                 }
             }
-            catch (Exception mmmm)
+            catch (Exception)
             {
                 MessageObserver.Instance.NewMessage("Error in ConnectedAP Element " + apName + " No Address found");                
             }

@@ -110,9 +110,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
                     Reports.Add(new NewReport(ele, reportSettings, device, this, iedName, i));
                 }
             }
-            catch(Exception mmmm)
+            catch(Exception exception)
             {
-                System.Diagnostics.Debug.Print(mmmm.Message);
+                System.Diagnostics.Debug.Print(exception.Message);
             }
         }
     }

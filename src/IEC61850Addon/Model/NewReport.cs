@@ -285,9 +285,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
                         clients.Add(new ClientLNx(nodeFromClientLNs));
                     }
                 }
-                catch(Exception mmm)
+                catch(Exception exception)
                 {
-                    System.Diagnostics.Debug.Print(mmm.Message);
+                    System.Diagnostics.Debug.Print(exception.Message);
                 }
             }
             // Registers the report in the scd lookup; FindDataSet looks here for a report with the
@@ -443,9 +443,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
 	            {
                     properties.Where(item => item.Name.ToLower() == attribute.Name).First().SetValue(this, attribute.Value, null);
 	            }
-	            catch (Exception mm)
+	            catch (Exception exception)
 	            {
-                    System.Diagnostics.Debug.Print(mm.Message);
+                    System.Diagnostics.Debug.Print(exception.Message);
 	            }
 
                 

@@ -27,7 +27,7 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             {
                 inst = element.GetAttribute("inst");
             }
-            catch (Exception annn)
+            catch (Exception)
             {
                 MessageObserver.Instance.NewMessage("Error in " + iedName + " found LogicalNode without inst name");   
             }
@@ -80,9 +80,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
                     listFCDAs.Add(new FCDA(item));
                 }
             }
-            catch (Exception mmm)
+            catch (Exception exception)
             {
-                System.Diagnostics.Debug.Print(mmm.Message);
+                System.Diagnostics.Debug.Print(exception.Message);
             }
         }
         
