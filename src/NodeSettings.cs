@@ -123,7 +123,7 @@ namespace WorkspaceAddin
             {
                 if (c is CheckBox)
                 {
-                    (c as CheckBox).Enabled = enable;
+                    c.Enabled = enable;
                 }
             }
 
@@ -131,7 +131,7 @@ namespace WorkspaceAddin
             {
                 if (c is CheckBox)
                 {
-                    (c as CheckBox).Enabled = enable;
+                    c.Enabled = enable;
                 }
             }
 
@@ -139,14 +139,14 @@ namespace WorkspaceAddin
             {
                 if (c is CheckBox)
                 {
-                    (c as CheckBox).Enabled = enable;
+                    c.Enabled = enable;
                     // A control is either a CheckBox or a TextBox, so the TextBox test is skipped
                     // once the CheckBox case has handled it.
                     continue;
                 }
                 if (c is TextBox)
                 {
-                    (c as TextBox).Enabled = enable;
+                    c.Enabled = enable;
                 }
             }
         }

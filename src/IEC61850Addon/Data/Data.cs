@@ -232,7 +232,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
               TreeNode node = i as TreeNode;
               if (flatscdData.ContainsKey(node.Tag.ToString()))
               {
-				 list.Add (flatscdData[node.Tag.ToString()] as ModelBase  );		
+				 list.Add (flatscdData[node.Tag.ToString()]);		
               }
 		  }
 		  return list;
@@ -282,7 +282,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
                 // The data set name is cleared on the report that gets added.
                 report.DataSetName = string.Empty;
 					    host.GetReports().Add(report);
-					    flatConfig.Add(report.GUID, report as ModelBase);
+					    flatConfig.Add(report.GUID, report);
                 if (report.clients.Count > 0)
                 {
                     host.IedName = report.clients[0].iedName;

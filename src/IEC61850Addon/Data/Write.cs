@@ -12,7 +12,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
         /// </summary>
         public static void DeleteDriver(Driver driver, IZenWorkspace wsp)
         {
-            string projectPath = (string)wsp.ActiveDocument.get_ModulePath(tpModulePaths.PATH_PROJECT);
+            string projectPath = wsp.ActiveDocument.get_ModulePath(tpModulePaths.PATH_PROJECT);
 
             // Must build the same "IEC850_<visible name>.txt" name as WriteTextFile, or the file
             // is left behind.
@@ -40,7 +40,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
         public static void WriteTextFile(Driver driver, IZenWorkspace zenonWorkSpace)
         {
 
-            string projectPath = (string)zenonWorkSpace.ActiveDocument.get_ModulePath(tpModulePaths.PATH_PROJECT);
+            string projectPath = zenonWorkSpace.ActiveDocument.get_ModulePath(tpModulePaths.PATH_PROJECT);
             string fileName = "IEC850_" + driver.VisibleName() + ".txt";
 
             var textFile = new FileInfo(Path.Combine(projectPath, fileName));
