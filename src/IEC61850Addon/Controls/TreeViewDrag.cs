@@ -459,8 +459,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                         target = nodesAtCursor.First(item => item.Level == nodesAtCursor.Min(nitem => nitem.Level));
                     }
 
-                    var droptarget = target;
-                    ViewModelObserver.InsertData(drag, droptarget);
+                    ViewModelObserver.InsertData(drag, target);
                 }
             }
         }
@@ -506,7 +505,6 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             foreach (var driver in Data.Data.Instance.ConfigData)
             {
                 TreeNode drive = new TreeNode();
-                drive = new TreeNode();
                 drive.Text = driver.VisibleName();
                 drive.Tag = driver.GUID;
                 // Items that don't offer the Edit context entry are shown in gray.

@@ -33,7 +33,6 @@ namespace WorkspaceAddin.IEC61850Addon.Data
         /// </summary>
         public string RegistryCopa()
         {
-            var version = Project.Parent.Parent.Version;
             string versionnumber = Project.Parent.Parent.VersionNumber.ToString();
             return Registry.LocalMachine.OpenSubKey("Software")
                 .OpenSubKey("COPA-DATA")
@@ -103,8 +102,6 @@ namespace WorkspaceAddin.IEC61850Addon.Data
 
             for (int i = 0; i < Project.Drivers().Count; i++)
             {
-                string driver = Project.Drivers().Item(i).Identification;
-
                 if (Project.Drivers().Item(i).Identification == name)
                     return Project.Drivers().Item(i);
             }
