@@ -24,7 +24,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
         private bool DragMove;
         private ArrayList drag;
         private bool revoke = false;
-        private Timer t = new Timer();
+        private Timer refillTimer = new Timer();
 
         #endregion Private Fields
 
@@ -126,7 +126,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             
             Data.Data.Instance.DataChanged += new Data.Data.OnDataChanged(Instance_DataChanged);
             this.KeyDown += new KeyEventHandler(TreeViewDrag_KeyDown1);
-            t.Tick += new EventHandler(T_Tick);
+            refillTimer.Tick += new EventHandler(RefillTimer_Tick);
         }
         
         void TreeViewDrag_KeyDown1(object sender, KeyEventArgs e)
@@ -231,10 +231,10 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
         /// Single-shot refill: the timer stops after its first tick, so each rename triggers
         /// exactly one rebuild.
         /// </summary>
-        void T_Tick(object sender, EventArgs e)
+        void RefillTimer_Tick(object sender, EventArgs e)
         {
             FillConfig();
-            t.Stop();
+            refillTimer.Stop();
         }
 
         void TreeViewDrag_Validating(object sender, System.ComponentModel.CancelEventArgs e)
@@ -269,10 +269,10 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                     // FillConfig runs after this label-edit handler has returned rather than
                     // inside it.
                     Nodes.Remove(e.Node);
-                    t = new Timer();
-                    t.Interval = 10;
-                    t.Tick += new EventHandler(T_Tick);
-                    t.Start();
+                    refillTimer = new Timer();
+                    refillTimer.Interval = 10;
+                    refillTimer.Tick += new EventHandler(RefillTimer_Tick);
+                    refillTimer.Start();
                     this.LabelEdit = false;
                     System.Diagnostics.Debug.Print("end apply");
                 }
@@ -292,10 +292,10 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                     System.Diagnostics.Debug.Print("apply");
                     (edit as Host).HostName = e.Label;
                     Nodes.Remove(e.Node);
-                    t = new Timer();
-                    t.Interval = 10;
-                    t.Tick += new EventHandler(T_Tick);
-                    t.Start();
+                    refillTimer = new Timer();
+                    refillTimer.Interval = 10;
+                    refillTimer.Tick += new EventHandler(RefillTimer_Tick);
+                    refillTimer.Start();
                     this.LabelEdit = false;
                 }
             }
@@ -375,12 +375,12 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
         /// <summary>
         /// Fills the type of control with it's data to dictionary
         /// </summary>
-        private void FillExtensionDict()
+        private void FillExpansionDict()
         {
             // The key is Tag plus Text because a "Reports" node carries its connection's GUID as
             // Tag, so the Tag alone is not unique. ToDictionary throws if two nodes still produce
             // the same key.
-            NodeisExtended = giveMeAllNodes().
+            NodeIsExpanded = giveMeAllNodes().
                 ToDictionary(item => item.Tag.ToString() + item.Text, item => item.IsExpanded);
         }
 
@@ -388,10 +388,10 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
         /// <summary>
         /// Applys the node type from the dictionary to the current control
         /// </summary>
-        private void ApplyExtensionDict()
+        private void ApplyExpansionDict()
         {
             var nodeList = giveMeAllNodes();
-            foreach (var kvp in NodeisExtended)
+            foreach (var kvp in NodeIsExpanded)
             {
                 try
                 {
@@ -447,20 +447,19 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 // and fill.
                 if (Bounds.Any(item => item.Bounds.IntersectsWith(rect)))
                 {
-                    var nodenames = Bounds.Where(item => item.Bounds.IntersectsWith(rect)).ToList();
+                    var nodesAtCursor = Bounds.Where(item => item.Bounds.IntersectsWith(rect)).ToList();
 
 
-                    TreeNode target = nodenames[0];
-                    if (nodenames.Count != 1)
+                    TreeNode target = nodesAtCursor[0];
+                    if (nodesAtCursor.Count != 1)
                     {
                         // When several nodes overlap the cursor, the one closest to the root, with
                         // the smallest Level, is taken. This keeps the choice the same as the one
                         // QueryFeedBack validates.
-                        target = nodenames.First(item => item.Level == nodenames.Min(nitem => nitem.Level));
+                        target = nodesAtCursor.First(item => item.Level == nodesAtCursor.Min(nitem => nitem.Level));
                     }
 
-                    var droptarget = target;
-                    ViewModelObserver.InsertData(drag, droptarget);
+                    ViewModelObserver.InsertData(drag, target);
                 }
             }
         }
@@ -494,7 +493,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             this.LabelEdit = false;
             // Expansion state has to be captured before Nodes.Clear, because the rebuilt nodes are
             // new objects and are matched back by key.
-            FillExtensionDict();
+            FillExpansionDict();
             this.Nodes.Clear();
             m_coll = new ArrayList();
             if (SingleSelect != null)
@@ -506,7 +505,6 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
             foreach (var driver in Data.Data.Instance.ConfigData)
             {
                 TreeNode drive = new TreeNode();
-                drive = new TreeNode();
                 drive.Text = driver.VisibleName();
                 drive.Tag = driver.GUID;
                 // Items that don't offer the Edit context entry are shown in gray.
@@ -548,7 +546,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
 
                 this.Nodes.Add(drive);
             }
-            ApplyExtensionDict();
+            ApplyExpansionDict();
             this.Update();
             this.UpdateBounds();
             ResetBounds();
@@ -583,19 +581,19 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 TreeNode drive = new TreeNode();
                 drive.Tag = connection.GUID;
                 drive.Text = connection.VisibleName();
-                foreach (var conn in connection.GetReports())
+                foreach (var report in connection.GetReports())
                 {
                     TreeNode newreport = new TreeNode();
-                    newreport.Tag = conn.GUID;
-                    newreport.Text = conn.GetReportName();
-                    foreach (var client in conn.clients)
+                    newreport.Tag = report.GUID;
+                    newreport.Text = report.GetReportName();
+                    foreach (var client in report.clients)
                     {
                         TreeNode newclient = new TreeNode();
                         newclient.Text = client.iedName;
                         newreport.Nodes.Add(newclient);
                     }
                     // Reports whose name already exists in the flat config are shown in gray.
-                    if (Data.Data.Instance.FlatConfig.Any(item => item.Value.VisibleName() == conn.GetReportName()))
+                    if (Data.Data.Instance.FlatConfig.Any(item => item.Value.VisibleName() == report.GetReportName()))
                     {
                         newreport.ForeColor = System.Drawing.Color.Gray;
 
@@ -629,14 +627,14 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 {
 
                     this.drag = selectedNodes;
-                    var nodenames =  Bounds.Where(item => item.Bounds.IntersectsWith(rect)).ToList();
+                    var nodesAtCursor =  Bounds.Where(item => item.Bounds.IntersectsWith(rect)).ToList();
                         
 
-                        TreeNode target = nodenames[0];
-                    if (nodenames.Count != 1)
+                        TreeNode target = nodesAtCursor[0];
+                    if (nodesAtCursor.Count != 1)
                     {
                         // Same rule as in DragLeave: on overlap, the shallowest node wins.
-                        target = nodenames.First(item => item.Level == nodenames.Min(nitem => nitem.Level));
+                        target = nodesAtCursor.First(item => item.Level == nodesAtCursor.Min(nitem => nitem.Level));
                     }
 
                     return ViewModelObserver.ValidateDrop(selectedNodes, target);
@@ -682,7 +680,7 @@ namespace WorkspaceAddin.IEC61850Addon.Controls
                 m_firstNode = e.Node;
         }
 
-         private Dictionary<string, bool> NodeisExtended = new Dictionary<string, bool>();
+         private Dictionary<string, bool> NodeIsExpanded = new Dictionary<string, bool>();
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {

@@ -232,7 +232,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
               TreeNode node = i as TreeNode;
               if (flatscdData.ContainsKey(node.Tag.ToString()))
               {
-				 list.Add (flatscdData[node.Tag.ToString()] as ModelBase  );		
+				 list.Add (flatscdData[node.Tag.ToString()]);		
               }
 		  }
 		  return list;
@@ -251,10 +251,10 @@ namespace WorkspaceAddin.IEC61850Addon.Data
 		  var scdReports = FlatscdData.Where(item => item.Value.GetType() == typeof(NewReport)).Select(item=>item.Value).ToList(); 
       if (scdReports.Any(item=> item.VisibleName().StartsWith(report.VisibleName())))
           {
-         ModelBase HasDataSet = scdReports.First(item => item.VisibleName().StartsWith(report.VisibleName()));
-              if (HasDataSet is NewReport)
+         ModelBase matchingReport = scdReports.First(item => item.VisibleName().StartsWith(report.VisibleName()));
+              if (matchingReport is NewReport)
               {
-                  return (HasDataSet as NewReport).DataSetName;
+                  return (matchingReport as NewReport).DataSetName;
               }
 		  }
 		  return string.Empty; 
@@ -282,7 +282,7 @@ namespace WorkspaceAddin.IEC61850Addon.Data
                 // The data set name is cleared on the report that gets added.
                 report.DataSetName = string.Empty;
 					    host.GetReports().Add(report);
-					    flatConfig.Add(report.GUID, report as ModelBase);
+					    flatConfig.Add(report.GUID, report);
                 if (report.clients.Count > 0)
                 {
                     host.IedName = report.clients[0].iedName;

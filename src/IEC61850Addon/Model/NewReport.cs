@@ -285,9 +285,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
                         clients.Add(new ClientLNx(nodeFromClientLNs));
                     }
                 }
-                catch(Exception mmm)
+                catch(Exception exception)
                 {
-                    System.Diagnostics.Debug.Print(mmm.Message);
+                    System.Diagnostics.Debug.Print(exception.Message);
                 }
             }
             // Registers the report in the scd lookup; FindDataSet looks here for a report with the
@@ -341,24 +341,24 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             if (da.name == "t") return;
             if (da.fc == fcda.fc)
             {
-                var x = new RepVariable();
+                var variable = new RepVariable();
                 if (!string.IsNullOrEmpty(da.type))
                 {
                     var daList = Data.Data.Instance.DaTypes.Where(item=>item.id==da.type).ToList();
                     // A type with no known DA type gets one variable for the whole attribute.
                     if(daList.Count==0)
                     {
-                        CreateOneVAr(Parent.Parent.Parent.identification, Parent.Parent.ServerName, Parent.Parent.NetAdress, variales, preset,fcda, da, x);
+                        CreateOneVAr(Parent.Parent.Parent.identification, Parent.Parent.ServerName, Parent.Parent.NetAdress, variales, preset,fcda, da, variable);
                         return;
                     }
                     foreach (var bda in daList[0].BDAs)
                     {
-                        x=CreateBDAVariables(preset, variales, fcda, da, bda);
+                        variable=CreateBDAVariables(preset, variales, fcda, da, bda);
                     }
                 }
                 else
                 {
-                    CreateOneVAr(Parent.Parent.Parent.identification, Parent.Parent.ServerName, Parent.Parent.NetAdress, variales, preset, fcda, da, x);
+                    CreateOneVAr(Parent.Parent.Parent.identification, Parent.Parent.ServerName, Parent.Parent.NetAdress, variales, preset, fcda, da, variable);
                 }
             }
         }
@@ -369,9 +369,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
             // Basic types not in the LookUp map fall back to "UDINT".
             if (Data.Data.Instance.LookUp.ContainsKey(bda.bType))
             {
-                string debugType;
-                Data.Data.Instance.LookUp.TryGetValue(bda.bType, out debugType);
-                variable.DataType = debugType;
+                string dataType;
+                Data.Data.Instance.LookUp.TryGetValue(bda.bType, out dataType);
+                variable.DataType = dataType;
             }
             else
             {
@@ -408,9 +408,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
         {
             if (Data.Data.Instance.LookUp.ContainsKey(da.bType))
             {
-                string debugType;
-                Data.Data.Instance.LookUp.TryGetValue(da.bType, out debugType);
-                variable.DataType = debugType;
+                string dataType;
+                Data.Data.Instance.LookUp.TryGetValue(da.bType, out dataType);
+                variable.DataType = dataType;
             }
             else
             {
@@ -443,9 +443,9 @@ namespace WorkspaceAddin.IEC61850Addon.Model
 	            {
                     properties.Where(item => item.Name.ToLower() == attribute.Name).First().SetValue(this, attribute.Value, null);
 	            }
-	            catch (Exception mm)
+	            catch (Exception exception)
 	            {
-                    System.Diagnostics.Debug.Print(mm.Message);
+                    System.Diagnostics.Debug.Print(exception.Message);
 	            }
 
                 
