@@ -12,7 +12,7 @@ using zenOn;
 using zenOn.Editor;
 
 /// <summary>
-/// The IEC850 Driver Configuration wizard (jobs B1-B5) on a project with the IEC850 driver
+/// The IEC850 Driver Configuration wizard on a project with the IEC850 driver
 /// "IEC850" (driver file with one server) and "Spare" (no file), and the SCD file of Data/.
 /// </summary>
 public class DriverConfigurationTests : IDisposable

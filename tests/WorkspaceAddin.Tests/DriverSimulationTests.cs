@@ -13,7 +13,7 @@ using Xunit;
 using zenOn;
 using zenOn.Editor;
 
-/// <summary>Jobs C1-C4 of the Driver Simulation wizard on a copy of Data/DriverSimulation
+/// <summary>The Driver Simulation wizard on a copy of Data/DriverSimulation
 /// (a driver with the simulation project Simul_7.zip); the wizard's private steps are reached
 /// as its event handlers and the host reach them.</summary>
 public class DriverSimulationTests : IDisposable
